@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// stopped is true when SetStop(true) ended the task early.
+/// </summary>
+public delegate void TaskFinishedHandler(bool stopped);
+
+public delegate void VoidDelegate(GameObject go);
+public delegate void PressDelegate(GameObject go, bool state);
+
+public class DelegateUtil
+{
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Multiple is the first member, so it is the default PlayMode value.
+/// </summary>
+public enum PlayMode
+{
+    Multiple,
+    Single,
+    Frame
+}
