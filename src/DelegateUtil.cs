@@ -6,7 +6,7 @@ using UnityEngine;
 public delegate void TaskFinishedHandler(bool stopped);
 
 public delegate void VoidDelegate(GameObject go);
-public delegate void PressDelegate(GameObject go, bool state);
+public delegate void EventDataDelegate(GameObject go, UnityEngine.EventSystems.PointerEventData eventData);
 
 public class DelegateUtil
 {

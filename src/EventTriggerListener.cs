@@ -522,8 +522,4 @@ public class EventTriggerListener : EventTrigger, ICanvasRaycastFilter
 }
 
 
-public enum UIEventType 
-{
-    Normal,
-    Press,
-};
+

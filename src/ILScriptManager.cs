@@ -1,5 +1,3 @@
-using EdenFramework.Manager;
-using GameScript.Sdk.Core;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;

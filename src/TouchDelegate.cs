@@ -7,7 +7,6 @@ public delegate void TouchDelegate(GameObject go, Vector2 delta);
 /// </summary>
 public delegate void TouchTwoFingerDelegate (GameObject go, Vector2 left, Vector2 right);
 
-public delegate void TaskFinishedHandler (bool manual);
 
 public enum UIEventType{
     Normal,

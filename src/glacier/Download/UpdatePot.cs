@@ -433,7 +433,7 @@ namespace glacier.Download
 
             Progress = 1;
 
-            if (fileDownload.errorStatus != ErrorStatus.NONE) 
+            if (fileDownload.errorStatus != AsyHttpDownload.ErrorStatus.None) 
             {
                 PluginUser.onCDNResourceDownloadReport(this.downloadId, this.verifiedUrl, this.host, this.iPAddress, 
                     DownloadStatusType.FAILED, fileDownload.errorStatus.ToString(), (long)this.fileDownload.CostTime(), 

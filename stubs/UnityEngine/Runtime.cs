@@ -1,0 +1,465 @@
+// Stand-in for Unity's runtime services: Application (platform and paths set by the host),
+// Time (advanced by PlayerLoop), Screen, Debug (to the console), PlayerPrefs (kept in a file),
+// Resources (layouts registered by the host), SystemInfo, Input, TextAsset, WWW for local files,
+// audio, particles and the serialization attributes.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+        LinuxEditor = 16,
+    }
+
+    public static class Application
+    {
+        /// <summary>Set by the host; a desktop player by default.</summary>
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
+        public static string dataPath { get; set; } = Path.GetFullPath("Data");
+        public static string streamingAssetsPath { get; set; } = Path.GetFullPath("StreamingAssets");
+        public static string persistentDataPath { get; set; } = Path.GetFullPath("PersistentData");
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool isPlaying { get { return true; } }
+        public static bool isQuitting { get; private set; }
+        public static bool runInBackground { get; set; }
+        public static string version { get; set; } = "1.0";
+
+        public static bool isMobilePlatform
+        {
+            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
+        }
+
+        /// <summary>Sends OnApplicationQuit to the behaviours; the host stops its loop when it sees isQuitting.</summary>
+        public static void Quit()
+        {
+            if (isQuitting)
+            {
+                return;
+            }
+            isQuitting = true;
+            PlayerLoop.Broadcast("OnApplicationQuit");
+        }
+
+        /// <summary>For the host and tests: a fresh start after Quit.</summary>
+        public static void ResetQuit()
+        {
+            isQuitting = false;
+        }
+    }
+
+    public static class Time
+    {
+        private static readonly Stopwatch Clock = Stopwatch.StartNew();
+
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; } = 1;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float realtimeSinceStartup { get { return (float)Clock.Elapsed.TotalSeconds; } }
+
+        internal static void Advance(float dt)
+        {
+            unscaledDeltaTime = dt;
+            deltaTime = dt * timeScale;
+            unscaledTime += dt;
+            time += deltaTime;
+            frameCount++;
+        }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1280;
+        public static int height { get; set; } = 720;
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+    }
+
+    public static class SystemInfo
+    {
+        public static int processorCount { get { return Environment.ProcessorCount; } }
+        public static int processorFrequency { get; set; } = 2000;
+        public static int systemMemorySize { get; set; } = 4096;
+        public static string deviceUniqueIdentifier { get; set; } = "0";
+        public static string deviceModel { get; set; } = "Stand-in";
+    }
+
+    public enum BlendWeights
+    {
+        OneBone = 1,
+        TwoBones = 2,
+        FourBones = 4
+    }
+
+    public static class QualitySettings
+    {
+        public static BlendWeights blendWeights { get; set; } = BlendWeights.FourBones;
+    }
+
+    public enum LogType
+    {
+        Error,
+        Assert,
+        Warning,
+        Log,
+        Exception
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) { Write(LogType.Log, message); }
+        public static void Log(object message, Object context) { Write(LogType.Log, message); }
+        public static void LogWarning(object message) { Write(LogType.Warning, message); }
+        public static void LogError(object message) { Write(LogType.Error, message); }
+        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
+        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
+        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
+        public static void LogException(Exception e) { Write(LogType.Exception, e); }
+        public static void Break() { }
+
+        /// <summary>Every line also goes to this sink when set (tests read the log through it).</summary>
+        public static event Action<LogType, string> OnLog;
+
+        private static void Write(LogType type, object message)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            if (type == LogType.Log)
+            {
+                Console.WriteLine(text);
+            }
+            else
+            {
+                Console.WriteLine(type + ": " + text);
+            }
+            Action<LogType, string> sink = OnLog;
+            if (sink != null)
+            {
+                sink(type, text);
+            }
+        }
+    }
+
+    /// <summary>Kept as lines of "key\ttype\tvalue" in persistentDataPath/PlayerPrefs.txt.</summary>
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, object> _values;
+        private static string _loadedFrom;
+
+        private static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+
+        private static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (_values == null || _loadedFrom != FilePath)
+                {
+                    _loadedFrom = FilePath;
+                    _values = new Dictionary<string, object>();
+                    if (File.Exists(FilePath))
+                    {
+                        foreach (string line in File.ReadAllLines(FilePath, Encoding.UTF8))
+                        {
+                            string[] parts = line.Split(new[] { '\t' }, 3);
+                            if (parts.Length == 3)
+                            {
+                                _values[Unescape(parts[0])] = parts[1] == "i" ? (object)int.Parse(parts[2])
+                                    : parts[1] == "f" ? (object)float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture)
+                                    : Unescape(parts[2]);
+                            }
+                        }
+                    }
+                }
+                return _values;
+            }
+        }
+
+        private static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
+
+        private static string Unescape(string s)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] == '\\' && i + 1 < s.Length)
+                {
+                    char c = s[++i];
+                    sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c);
+                }
+                else
+                {
+                    sb.Append(s[i]);
+                }
+            }
+            return sb.ToString();
+        }
+
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void SetInt(string key, int value) { Values[key] = value; }
+        public static void SetFloat(string key, float value) { Values[key] = value; }
+        public static void SetString(string key, string value) { Values[key] = value ?? string.Empty; }
+        public static void DeleteKey(string key) { Values.Remove(key); }
+        public static void DeleteAll() { Values.Clear(); }
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            object v;
+            return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
+        }
+
+        public static float GetFloat(string key, float defaultValue = 0)
+        {
+            object v;
+            return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            object v;
+            return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
+        }
+
+        public static void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            var sb = new StringBuilder();
+            foreach (KeyValuePair<string, object> pair in Values)
+            {
+                string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+                string value = pair.Value is float ? ((float)pair.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture)
+                    : pair.Value is string ? Escape((string)pair.Value) : pair.Value.ToString();
+                sb.Append(Escape(pair.Key)).Append('\t').Append(type).Append('\t').Append(value).Append('\n');
+            }
+            File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
+        }
+    }
+
+    /// <summary>The host registers the objects a Resources folder would hold, by path.</summary>
+    public static class Resources
+    {
+        private static readonly Dictionary<string, Func<Object>> Registry = new Dictionary<string, Func<Object>>();
+
+        public static void Register(string path, Func<Object> factory)
+        {
+            Registry[path] = factory;
+        }
+
+        public static Object Load(string path)
+        {
+            Func<Object> factory;
+            return Registry.TryGetValue(path, out factory) ? factory() : null;
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path) as T;
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        private readonly byte[] _bytes;
+
+        public TextAsset(byte[] bytes)
+        {
+            _bytes = bytes;
+        }
+
+        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text))
+        {
+        }
+
+        public byte[] bytes { get { return _bytes; } }
+        public string text { get { return Encoding.UTF8.GetString(_bytes); } }
+    }
+
+    /// <summary>Reads local files (a path or a file:// URL) at once.</summary>
+    public class WWW : IDisposable
+    {
+        private readonly byte[] _bytes;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            string path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
+            try
+            {
+                _bytes = File.ReadAllBytes(path);
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+                _bytes = new byte[0];
+            }
+        }
+
+        public string url { get; private set; }
+        public bool isDone { get { return true; } }
+        public string error { get; private set; }
+        public byte[] bytes { get { return _bytes; } }
+        public string text { get { return Encoding.UTF8.GetString(_bytes); } }
+        public void Dispose() { }
+    }
+
+    public enum TouchPhase
+    {
+        Began,
+        Moved,
+        Stationary,
+        Ended,
+        Canceled
+    }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    /// <summary>The touches are set by the host or a test, as a device would report them.</summary>
+    public static class Input
+    {
+        public static readonly List<Touch> touches = new List<Touch>();
+
+        public static int touchCount { get { return touches.Count; } }
+
+        public static Touch GetTouch(int index)
+        {
+            return touches[index];
+        }
+    }
+
+    public class AudioClip : Object
+    {
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        public float volume { get; set; } = 1;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public AudioClip clip { get; set; }
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public sealed class AudioListener : Behaviour
+    {
+    }
+
+    public sealed class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public struct Keyframe
+    {
+        public float time, value;
+
+        public Keyframe(float time, float value)
+        {
+            this.time = time;
+            this.value = value;
+        }
+    }
+
+    public class AnimationCurve
+    {
+        private readonly Keyframe[] _keys;
+
+        public AnimationCurve(params Keyframe[] keys)
+        {
+            _keys = keys;
+        }
+
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
+        }
+
+        public float Evaluate(float t)
+        {
+            if (_keys.Length == 0) return 0;
+            if (t <= _keys[0].time) return _keys[0].value;
+            for (int i = 1; i < _keys.Length; i++)
+            {
+                if (t <= _keys[i].time)
+                {
+                    Keyframe a = _keys[i - 1], b = _keys[i];
+                    return Mathf.Lerp(a.value, b.value, (t - a.time) / (b.time - a.time));
+                }
+            }
+            return _keys[_keys.Length - 1].value;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class RangeAttribute : Attribute
+    {
+        public RangeAttribute(float min, float max) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HeaderAttribute : Attribute
+    {
+        public HeaderAttribute(string header) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DisallowMultipleComponent : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0, m_Type1, m_Type2;
+
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+    }
+}
