@@ -1,6 +1,6 @@
 // Stand-in for the Android device side (AndroidJavaObject / AndroidJavaClass): every call is
-// recorded with its arguments in AndroidJava.Calls and answers the default value. No payment,
-// login or ad ever happens.
+// recorded with its arguments in AndroidJava.Calls and answers the default value; a host or test
+// that plays the device sets AndroidJava.OnCall to answer. No payment, login or ad ever happens.
 using System;
 using System.Collections.Generic;
 
@@ -11,11 +11,19 @@ namespace UnityEngine
         /// <summary>"Class.method" or "object.method" with the arguments, in call order.</summary>
         public static readonly List<KeyValuePair<string, object[]>> Calls = new List<KeyValuePair<string, object[]>>();
 
+        /// <summary>Told of each call after it is recorded: the method name and its arguments.</summary>
+        public static Action<string, object[]> OnCall;
+
         internal static void Record(string who, string method, object[] args)
         {
             lock (Calls)
             {
                 Calls.Add(new KeyValuePair<string, object[]>(who + "." + method, args));
+            }
+            Action<string, object[]> onCall = OnCall;
+            if (onCall != null)
+            {
+                onCall(method, args);
             }
         }
     }

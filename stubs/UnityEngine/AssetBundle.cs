@@ -93,6 +93,7 @@ namespace UnityEngine
                 return null;
             }
             Loaded[full] = bundle;
+            Debug.Log("[AssetBundle] loaded " + full + ": " + string.Join(", ", bundle._names.ToArray()));
             return bundle;
         }
 

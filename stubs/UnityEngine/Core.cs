@@ -139,6 +139,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
         private bool _activeSelf = true;
+        internal bool prefabAsset;
 
         public GameObject() : this("New Game Object")
         {
@@ -432,7 +433,7 @@ namespace UnityEngine
         private GameObject CloneInto(Dictionary<object, object> map)
         {
             var clone = new GameObject(name);
-            clone._activeSelf = _activeSelf;
+            clone._activeSelf = _activeSelf || prefabAsset;
             clone.layer = layer;
             clone.tag = tag;
             clone.components.Clear();
@@ -488,9 +489,27 @@ namespace UnityEngine
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
+        /// <summary>
+        /// A new component with the serialized state copied, as Instantiate does: public and
+        /// [SerializeField] fields (all plain fields of the engine's own types) holding values,
+        /// strings, arrays or object references.
+        /// </summary>
         internal virtual Component CloneComponent()
         {
-            var copy = (Component)MemberwiseClone();
+            var copy = (Component)Activator.CreateInstance(GetType(), true);
+            for (Type t = GetType(); t != typeof(Component); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false) || t.Assembly == typeof(Component).Assembly;
+                    bool plain = ft.IsValueType || ft == typeof(string) || ft.IsArray || typeof(Object).IsAssignableFrom(ft);
+                    if (!f.IsInitOnly && serialized && plain && !f.IsNotSerialized)
+                    {
+                        f.SetValue(copy, f.GetValue(this));
+                    }
+                }
+            }
             var b = copy as Behaviour;
             if (b != null)
             {
@@ -727,6 +746,11 @@ namespace UnityEngine
             _waitFor = null;
             while (_stack.Count > 0)
             {
+                if (done)
+                {
+                    // Stopped from inside the routine: it ends at the yield it has reached.
+                    return;
+                }
                 IEnumerator top = _stack.Peek();
                 if (!top.MoveNext())
                 {

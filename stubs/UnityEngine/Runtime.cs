@@ -1,6 +1,6 @@
 // Stand-in for Unity's runtime services: Application (platform and paths set by the host),
 // Time (advanced by PlayerLoop), Screen, Debug (to the console), PlayerPrefs (kept in a file),
-// Resources (layouts registered by the host), SystemInfo, Input, TextAsset, WWW for local files,
+// Resources (plain-text prefabs), SystemInfo, Input, TextAsset, WWW for local files,
 // audio, particles and the serialization attributes.
 using System;
 using System.Collections.Generic;
@@ -49,6 +49,7 @@ namespace UnityEngine
             }
             isQuitting = true;
             PlayerLoop.Broadcast("OnApplicationQuit");
+            PlayerPrefs.Save();
         }
 
         /// <summary>For the host and tests: a fresh start after Quit.</summary>
@@ -252,25 +253,78 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The host registers the objects a Resources folder would hold, by path.</summary>
+    /// <summary>
+    /// Loads the prefabs of the Resources folder under Application.dataPath. A prefab here is a
+    /// plain text file (path.prefab), one object a line: "a/b: Component, Component", the first
+    /// line naming the root. Components are found by their class name in the loaded assemblies.
+    /// </summary>
     public static class Resources
     {
-        private static readonly Dictionary<string, Func<Object>> Registry = new Dictionary<string, Func<Object>>();
-
-        public static void Register(string path, Func<Object> factory)
-        {
-            Registry[path] = factory;
-        }
-
         public static Object Load(string path)
         {
-            Func<Object> factory;
-            return Registry.TryGetValue(path, out factory) ? factory() : null;
+            string file = Path.Combine(Path.Combine(Application.dataPath, "Resources"), path + ".prefab");
+            if (!File.Exists(file))
+            {
+                return null;
+            }
+            GameObject root = null;
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                {
+                    continue;
+                }
+                int colon = line.IndexOf(':');
+                string objectPath = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+                GameObject go;
+                if (root == null)
+                {
+                    go = root = new GameObject(objectPath, typeof(RectTransform));
+                    // An asset, not a scene object: no life cycle until it is instantiated.
+                    root.SetActive(false);
+                    root.prefabAsset = true;
+                }
+                else
+                {
+                    int slash = objectPath.LastIndexOf('/');
+                    Transform parent = slash < 0 ? root.transform : root.transform.Find(objectPath.Substring(0, slash));
+                    go = new GameObject(objectPath.Substring(slash + 1), typeof(RectTransform));
+                    go.transform.SetParent(parent, false);
+                }
+                if (colon >= 0)
+                {
+                    foreach (string typeName in line.Substring(colon + 1).Split(','))
+                    {
+                        if (typeName.Trim().Length > 0)
+                        {
+                            go.AddComponent(FindType(typeName.Trim()));
+                        }
+                    }
+                }
+            }
+            return root;
         }
 
         public static T Load<T>(string path) where T : Object
         {
             return Load(path) as T;
+        }
+
+        private static Type FindType(string name)
+        {
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                foreach (string ns in new[] { "", "UnityEngine.", "UnityEngine.UI.", "UnityEngine.EventSystems." })
+                {
+                    Type type = assembly.GetType(ns + name);
+                    if (type != null && typeof(Component).IsAssignableFrom(type))
+                    {
+                        return type;
+                    }
+                }
+            }
+            throw new ArgumentException("No component type " + name);
         }
     }
 
