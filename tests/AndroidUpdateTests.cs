@@ -17,9 +17,7 @@ public class AndroidUpdateTests : IDisposable
 
     public AndroidUpdateTests()
     {
-        UpdateUtil.updateStep = UpdateStep.none;
-        UpdateUtil.updateStage = 0;
-        UpdateUtil.progress = 0;
+        Domain.Reload();
         AndroidJava.Calls.Clear();
         Application.platform = RuntimePlatform.Android;
         Launcher.SetPaths(Path.Combine(dir, "StreamingAssets"), Path.Combine(dir, "PersistentData"), Path.Combine(TestPaths.Repo, "src"));
@@ -41,10 +39,7 @@ public class AndroidUpdateTests : IDisposable
     public void Dispose()
     {
         AndroidJava.OnCall = null;
-        Application.Quit();
-        PlayerLoop.Reset();
-        Application.ResetQuit();
-        Application.platform = RuntimePlatform.WindowsPlayer;
+        Domain.Reload();
         Directory.Delete(dir, true);
     }
 
