@@ -81,6 +81,7 @@ public class UpdateConfirmPanel
     protected void RegistUIEvent()
     {
         EventTriggerListener.BindClicked(btnYes.gameObject, OnYes);
+        EventTriggerListener.BindClicked(locRoot.transform.Find("btns/no").gameObject, OnNo);
     }
 
     void OnYes(GameObject go)

@@ -44,6 +44,15 @@ public class NetworkTests : IDisposable
         return condition();
     }
 
+    /// <summary>
+    /// Waits out the TCP client's connect helper thread (it ends 100 ms after connecting): Close
+    /// aborts it, and Mono may crash later when a live thread was aborted.
+    /// </summary>
+    private static void LetTheConnectHelperEnd()
+    {
+        Thread.Sleep(250);
+    }
+
     private static int FreePort(SocketType type, ProtocolType protocol)
     {
         using (var probe = new Socket(AddressFamily.InterNetwork, type, protocol))
@@ -90,6 +99,7 @@ public class NetworkTests : IDisposable
         {
             session.TryConnect("127.0.0.1", server.TcpPort);
             Assert.True(WaitFor(() => connected));
+            LetTheConnectHelperEnd();
         });
         AssertEchoes(reply);
         session.Disconnect();
@@ -139,6 +149,7 @@ public class NetworkTests : IDisposable
         session.TryConnect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
         using (System.Net.Sockets.TcpClient peer = listener.AcceptTcpClient())
         {
+            LetTheConnectHelperEnd();
             peer.GetStream().Write(new byte[] { 0, 0, 0, 3, 1, 2, 3, 4, 5, 6 }, 0, 10);
             Assert.True(WaitFor(() => closed));
         }
@@ -225,6 +236,7 @@ public class NetworkTests : IDisposable
         session.NetClient.AddEventListener(ConnectEventType.CloseEvent, c => closed = true);
         session.TryConnect("127.0.0.1", server.TcpPort);
         Assert.True(WaitFor(() => connected));
+        LetTheConnectHelperEnd();
         session.Disconnect(true);
         Assert.True(closed);
         Assert.False(session.NetClient.IsConnected());

@@ -6,7 +6,7 @@ cd "$(dirname "$0")/.."
 dotnet build tests/Tests.csproj -c Release -nologo -v q || exit 1
 packages="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
 log=$(mktemp)
-mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" tests/bin/Release/net48/Tests.dll -parallel none "$@" 2>&1 | tee "$log"
+timeout 1800 mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" tests/bin/Release/net48/Tests.dll -parallel none "$@" 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}
 summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$log" | tail -1)
 rm -f "$log"

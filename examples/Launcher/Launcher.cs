@@ -58,7 +58,20 @@ public static class Launcher
         GameObject canvas = Root("Canvas", typeof(Canvas));
         Child(canvas, "USE_AB", typeof(Text));
         Child(canvas, "FPS", typeof(Text), typeof(FPSText));
-        GameObject panelObj = Child(canvas, "LoadingPanel");
+        LoadingPanel panel = BuildLoadingPanel(canvas);
+
+        GameObject[] roots = { canvas, Root("PluginMono", typeof(PluginMono)), Root("DefaultSetting", typeof(DefaultSetting)), Root("GameEnterance", typeof(GameEnterance)) };
+        foreach (GameObject root in roots)
+        {
+            root.SetActive(true);
+        }
+        return panel;
+    }
+
+    /// <summary>The LoadingPanel with its base, bar, effect and stage texts, under parent.</summary>
+    public static LoadingPanel BuildLoadingPanel(GameObject parent)
+    {
+        GameObject panelObj = Child(parent, "LoadingPanel");
         GameObject loadingBase = Child(panelObj, "loadingBase", typeof(Image));
         GameObject bar = Child(loadingBase, "bar", typeof(Image));
         GameObject effect = Child(loadingBase, "effect", typeof(Image));
@@ -71,12 +84,6 @@ public static class Launcher
         Serialize(panel, "loadingBar", bar.GetComponent<Image>());
         Serialize(panel, "loadingBarRect", bar.transform);
         Serialize(panel, "LoadingEffect", effect.transform);
-
-        GameObject[] roots = { canvas, Root("PluginMono", typeof(PluginMono)), Root("DefaultSetting", typeof(DefaultSetting)), Root("GameEnterance", typeof(GameEnterance)) };
-        foreach (GameObject root in roots)
-        {
-            root.SetActive(true);
-        }
         return panel;
     }
 

@@ -38,6 +38,7 @@ namespace glacier
         public void SetMainLight(Light lit)
         {
             mainLight = lit;
+            shadow = lit.GetComponent<GameLightShadow>();
         }
 
         public void Startup()

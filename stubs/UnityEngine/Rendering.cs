@@ -279,10 +279,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Screen pixels, z the distance in front of the camera.</summary>
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
-            Vector3 clip = (projectionMatrix * worldToCameraMatrix).MultiplyPoint(position);
-            return new Vector3((clip.x + 1) / 2 * Screen.width, (clip.y + 1) / 2 * Screen.height, clip.z);
+            Vector3 view = worldToCameraMatrix.MultiplyPoint3x4(position);
+            Vector3 clip = projectionMatrix.MultiplyPoint(view);
+            return new Vector3((clip.x + 1) / 2 * Screen.width, (clip.y + 1) / 2 * Screen.height, -view.z);
         }
     }
 

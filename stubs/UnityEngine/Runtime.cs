@@ -255,8 +255,9 @@ namespace UnityEngine
 
     /// <summary>
     /// Loads the prefabs of the Resources folder under Application.dataPath. A prefab here is a
-    /// plain text file (path.prefab), one object a line: "a/b: Component, Component", the first
-    /// line naming the root. Components are found by their class name in the loaded assemblies.
+    /// plain text file (path.prefab), one object a line: "a/b: Component, Component(property=value)",
+    /// the first line naming the root. Components are found by their class name in the loaded
+    /// assemblies; properties are set from their text.
     /// </summary>
     public static class Resources
     {
@@ -294,11 +295,17 @@ namespace UnityEngine
                 }
                 if (colon >= 0)
                 {
-                    foreach (string typeName in line.Substring(colon + 1).Split(','))
+                    // "Type" or "Type(property=value; property=value)".
+                    foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(line.Substring(colon + 1), @"(\w+)(?:\(([^)]*)\))?"))
                     {
-                        if (typeName.Trim().Length > 0)
+                        Component c = go.AddComponent(FindType(m.Groups[1].Value));
+                        foreach (string assignment in m.Groups[2].Value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                         {
-                            go.AddComponent(FindType(typeName.Trim()));
+                            string[] pair = assignment.Split('=');
+                            System.Reflection.PropertyInfo property = c.GetType().GetProperty(pair[0].Trim());
+                            string value = pair[1].Trim();
+                            property.SetValue(c, property.PropertyType.IsEnum ? Enum.Parse(property.PropertyType, value)
+                                : Convert.ChangeType(value, property.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
                         }
                     }
                 }

@@ -474,8 +474,12 @@ namespace UnityEngine.UI
     {
         public string text { get; set; } = string.Empty;
         public int fontSize { get; set; } = 14;
-        public float preferredHeight { get; set; }
-        public float preferredWidth { get; set; }
+
+        /// <summary>Each line of the text takes 1.2 times the font size.</summary>
+        public float preferredHeight
+        {
+            get { return (text ?? string.Empty).Split('\n').Length * fontSize * 1.2f; }
+        }
     }
 
     public class Mask : UIBehaviour
@@ -659,7 +663,17 @@ namespace UnityEngine.UI
         public FitMode horizontalFit { get; set; }
         public FitMode verticalFit { get; set; }
         public virtual void SetLayoutHorizontal() { }
-        public virtual void SetLayoutVertical() { }
+
+        /// <summary>With PreferredSize, the height becomes the text's preferred height.</summary>
+        public virtual void SetLayoutVertical()
+        {
+            Text text = GetComponent<Text>();
+            RectTransform rect = transform as RectTransform;
+            if (verticalFit == FitMode.PreferredSize && text != null && rect != null)
+            {
+                rect.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, text.preferredHeight);
+            }
+        }
     }
 
     public static class GraphicRegistry
