@@ -97,7 +97,7 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static int processorCount { get { return Environment.ProcessorCount; } }
+        public static int processorCount { get; set; } = Environment.ProcessorCount;
         public static int processorFrequency { get; set; } = 2000;
         public static int systemMemorySize { get; set; } = 4096;
         public static string deviceUniqueIdentifier { get; set; } = "0";
