@@ -522,4 +522,3 @@ public class EventTriggerListener : EventTrigger, ICanvasRaycastFilter
 }
 
 
-

@@ -1,12 +1,9 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// Takes back finished coroutine tasks, cleared, so they can be used again.
+/// Takes back finished coroutine tasks, cleared, into the task pool so they can be used again.
 /// </summary>
 public class TaskManager
 {
     private static readonly TaskManager _instance = new TaskManager();
-    private readonly Stack<CoroutineTask> _freeTasks = new Stack<CoroutineTask>();
 
     public static TaskManager Instance
     {
@@ -20,6 +17,6 @@ public class TaskManager
             return;
         }
         task.Clear();
-        _freeTasks.Push(task);
+        HeapObjectPool<CoroutineTask>.PutObject(task);
     }
 }

@@ -1,42 +1,16 @@
-using System;
-using System.Collections.Generic;
-
 /// <summary>
-/// Keeps released objects by type and hands them out again; a type with none kept gets a new one.
-/// Objects come back as they were put, with their old contents.
+/// Keeps released objects by type and hands them out again (through HeapObjectPool); a type with
+/// none kept gets a new one. Objects come back as they were put, with their old contents.
 /// </summary>
 public static class PoolManager
 {
-    private static readonly Dictionary<Type, Stack<object>> _pools = new Dictionary<Type, Stack<object>>();
-
     public static T Get<T>() where T : new()
     {
-        lock (_pools)
-        {
-            Stack<object> pool;
-            if (_pools.TryGetValue(typeof(T), out pool) && pool.Count > 0)
-            {
-                return (T)pool.Pop();
-            }
-        }
-        return new T();
+        return HeapObjectPool<T>.GetObject();
     }
 
-    public static void Put(object obj)
+    public static void Put<T>(T obj) where T : new()
     {
-        if (obj == null)
-        {
-            return;
-        }
-        lock (_pools)
-        {
-            Stack<object> pool;
-            if (!_pools.TryGetValue(obj.GetType(), out pool))
-            {
-                pool = new Stack<object>();
-                _pools[obj.GetType()] = pool;
-            }
-            pool.Push(obj);
-        }
+        HeapObjectPool<T>.PutObject(obj);
     }
 }

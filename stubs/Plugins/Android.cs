@@ -53,12 +53,6 @@ namespace UnityEngine
             AndroidJava.Record(_className, methodName, args);
         }
 
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            AndroidJava.Record(_className, methodName, args);
-            return default(T);
-        }
-
         /// <summary>A static object field is another stand-in object, named after the field.</summary>
         public T GetStatic<T>(string fieldName)
         {

@@ -101,17 +101,6 @@ namespace DG.Tweening
                 }
             }
         }
-
-        public static int KillAll()
-        {
-            int count = Running.Count;
-            foreach (Tween tween in Running)
-            {
-                tween.Kill();
-            }
-            Running.Clear();
-            return count;
-        }
     }
 
     public static class ShortcutExtensions

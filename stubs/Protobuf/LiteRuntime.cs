@@ -87,8 +87,6 @@ namespace Google.Protobuf
 
         public int Length { get { return _bytes.Length; } }
 
-        public bool IsEmpty { get { return _bytes.Length == 0; } }
-
         public static ByteString CopyFrom(byte[] bytes)
         {
             return new ByteString((byte[])bytes.Clone());
@@ -102,11 +100,6 @@ namespace Google.Protobuf
         public byte[] ToByteArray()
         {
             return (byte[])_bytes.Clone();
-        }
-
-        public string ToStringUtf8()
-        {
-            return Encoding.UTF8.GetString(_bytes);
         }
 
         internal Real.ByteString ToReal()
@@ -236,7 +229,6 @@ namespace Google.Protobuf
         public static int ComputeEnumSize(int value) { return Real.CodedOutputStream.ComputeEnumSize(value); }
         public static int ComputeStringSize(string value) { return Real.CodedOutputStream.ComputeStringSize(value); }
         public static int ComputeLengthSize(int length) { return Real.CodedOutputStream.ComputeLengthSize(length); }
-        public static int ComputeTagSize(int fieldNumber) { return Real.CodedOutputStream.ComputeTagSize(fieldNumber); }
 
         public static int ComputeBytesSize(ByteString value)
         {

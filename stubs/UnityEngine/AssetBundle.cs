@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public bool isDone { get { return Time.frameCount > _startFrame; } }
         public float progress { get { return isDone ? 1 : 0; } }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public sealed class AssetBundleCreateRequest : AsyncOperation
@@ -198,12 +197,6 @@ namespace UnityEngine
                 list.Add(Materialize(n));
             }
             return list.ToArray();
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name)
-        {
-            Object asset = LoadAsset(name);
-            return new AssetBundleRequest(asset == null ? new Object[0] : new[] { asset });
         }
 
         public AssetBundleRequest LoadAllAssetsAsync()

@@ -77,11 +77,6 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            Destroy(obj);
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             Destroy(obj);
@@ -94,17 +89,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Instantiate((Object)original);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            T clone = Instantiate(original);
-            var go = clone as GameObject;
-            if (go != null)
-            {
-                go.transform.SetParent(parent, false);
-            }
-            return clone;
         }
 
         public static Object Instantiate(Object original)
@@ -309,12 +293,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] found = GetComponentsInChildren<T>(includeInactive);
-            return found.Length > 0 ? found[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -484,7 +462,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
@@ -614,8 +591,6 @@ namespace UnityEngine
     {
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             var co = new Coroutine(routine);
@@ -629,26 +604,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.done = true;
-                coroutines.Remove(routine);
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in coroutines.ToArray())
-            {
-                if (co.root == routine)
-                {
-                    StopCoroutine(co);
-                }
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in coroutines)
@@ -656,22 +611,6 @@ namespace UnityEngine
                 co.done = true;
             }
             coroutines.Clear();
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            StartCoroutine(InvokeLater(methodName, time));
-        }
-
-        private IEnumerator InvokeLater(string methodName, float time)
-        {
-            yield return new WaitForSeconds(time);
-            MessageInvoker.Invoke(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
 
         internal void StepCoroutines()
@@ -696,14 +635,12 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal readonly IEnumerator root;
         private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         private object _waitFor;
         internal bool done;
 
         internal Coroutine(IEnumerator routine)
         {
-            root = routine;
             _stack.Push(routine);
         }
 
@@ -717,11 +654,6 @@ namespace UnityEngine
             if (seconds != null)
             {
                 return Time.time < seconds.until;
-            }
-            var custom = _waitFor as CustomYieldInstruction;
-            if (custom != null)
-            {
-                return custom.keepWaiting;
             }
             var op = _waitFor as AsyncOperation;
             if (op != null)
@@ -758,7 +690,7 @@ namespace UnityEngine
                     continue;
                 }
                 object current = top.Current;
-                if (current is IEnumerator && !(current is CustomYieldInstruction))
+                if (current is IEnumerator)
                 {
                     _stack.Push((IEnumerator)current);
                     continue;
@@ -784,18 +716,6 @@ namespace UnityEngine
         {
             this.seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
     }
 
     /// <summary>Calls a life-cycle or message method by name, public or not, as the engine does.</summary>

@@ -23,14 +23,9 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
         public Vector2 delta { get; set; }
-        public int clickCount { get; set; }
-        public GameObject pointerPress { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public RaycastResult pointerCurrentRaycast { get; set; }
     }
 
     public struct RaycastResult
@@ -183,12 +178,11 @@ namespace UnityEngine.EventSystems
         /// <summary>A press and release at two points on the object, as a touch would make them.</summary>
         public static void Tap(GameObject target, Vector2 pressAt, Vector2 releaseAt)
         {
-            var data = new PointerEventData(current) { position = pressAt, pressPosition = pressAt, pointerPress = target };
+            var data = new PointerEventData(current) { position = pressAt, pressPosition = pressAt };
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
             data.delta = releaseAt - pressAt;
             data.position = releaseAt;
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler);
-            data.clickCount = 1;
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
         }
     }

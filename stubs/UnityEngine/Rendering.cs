@@ -78,7 +78,6 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
-        public int renderQueue { get; set; } = -1;
 
         public Color color
         {
@@ -92,14 +91,12 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { SetFloat(Shader.PropertyToID(name), value); }
         public void SetInt(int id, int value) { _values[id] = (float)value; }
         public void SetInt(string name, int value) { SetInt(Shader.PropertyToID(name), value); }
-        public void SetTexture(string name, Texture value) { _values[Shader.PropertyToID(name)] = value; }
         public Color GetColor(int id) { object v; return _values.TryGetValue(id, out v) ? (Color)v : Color.white; }
         public Color GetColor(string name) { return GetColor(Shader.PropertyToID(name)); }
         public float GetFloat(int id) { object v; return _values.TryGetValue(id, out v) ? (float)v : 0; }
         public float GetFloat(string name) { return GetFloat(Shader.PropertyToID(name)); }
         public int GetInt(int id) { return (int)GetFloat(id); }
         public int GetInt(string name) { return (int)GetFloat(name); }
-        public bool HasProperty(string name) { return _values.ContainsKey(Shader.PropertyToID(name)); }
     }
 
     public enum FilterMode
@@ -130,21 +127,6 @@ namespace UnityEngine
         {
             return _id;
         }
-    }
-
-    public sealed class Texture2D : Texture
-    {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-    }
-
-    public sealed class Sprite : Object
-    {
-        public Texture2D texture { get; set; }
-        public Rect rect { get; set; }
     }
 
     public sealed class RenderTexture : Texture
@@ -315,7 +297,6 @@ namespace UnityEngine
         public LightType type { get; set; } = LightType.Point;
         public LightShadows shadows { get; set; }
         public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1;
 
         public void AddCommandBuffer(LightEvent evt, CommandBuffer buffer)
         {

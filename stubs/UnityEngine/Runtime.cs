@@ -32,7 +32,6 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static bool isPlaying { get { return true; } }
         public static bool isQuitting { get; private set; }
-        public static bool runInBackground { get; set; }
         public static string version { get; set; } = "1.0";
 
         public static bool isMobilePlatform
@@ -69,7 +68,6 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float realtimeSinceStartup { get { return (float)Clock.Elapsed.TotalSeconds; } }
 
         internal static void Advance(float dt)
@@ -100,8 +98,6 @@ namespace UnityEngine
         public static int processorCount { get; set; } = Environment.ProcessorCount;
         public static int processorFrequency { get; set; } = 2000;
         public static int systemMemorySize { get; set; } = 4096;
-        public static string deviceUniqueIdentifier { get; set; } = "0";
-        public static string deviceModel { get; set; } = "Stand-in";
     }
 
     public enum BlendWeights
@@ -132,8 +128,6 @@ namespace UnityEngine
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception e) { Write(LogType.Exception, e); }
         public static void Break() { }
 
@@ -217,8 +211,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value ?? string.Empty; }
-        public static void DeleteKey(string key) { Values.Remove(key); }
-        public static void DeleteAll() { Values.Clear(); }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
@@ -391,7 +383,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
@@ -436,44 +427,12 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
     }
 
-    public struct Keyframe
-    {
-        public float time, value;
-
-        public Keyframe(float time, float value)
-        {
-            this.time = time;
-            this.value = value;
-        }
-    }
-
+    /// <summary>A curve the components keep as serialized data; nothing here evaluates it.</summary>
     public class AnimationCurve
     {
-        private readonly Keyframe[] _keys;
-
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            _keys = keys;
-        }
-
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
-
-        public float Evaluate(float t)
-        {
-            if (_keys.Length == 0) return 0;
-            if (t <= _keys[0].time) return _keys[0].value;
-            for (int i = 1; i < _keys.Length; i++)
-            {
-                if (t <= _keys[i].time)
-                {
-                    Keyframe a = _keys[i - 1], b = _keys[i];
-                    return Mathf.Lerp(a.value, b.value, (t - a.time) / (b.time - a.time));
-                }
-            }
-            return _keys[_keys.Length - 1].value;
+            return new AnimationCurve();
         }
     }
 

@@ -1,16 +1,7 @@
-// Stand-in for UnityEngine.SceneManagement: one scene, the one the host built.
+// Stand-in for UnityEngine.SceneManagement: the scripts only import it; the host builds the one scene.
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = "Loading" };
-        }
     }
 }

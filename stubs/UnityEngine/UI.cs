@@ -151,12 +151,10 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Vector3 normal;
-        public Vector4 tangent;
         public Color32 color;
         public Vector2 uv0;
         public Vector2 uv1;
         public Vector2 uv2;
-        public Vector2 uv3;
 
         public static UIVertex simpleVert
         {
@@ -225,7 +223,6 @@ namespace UnityEngine.UI
         private readonly List<int> _indices = new List<int>();
 
         public int currentVertCount { get { return _verts.Count; } }
-        public int currentIndexCount { get { return _indices.Count; } }
 
         public void Clear()
         {
@@ -383,12 +380,6 @@ namespace UnityEngine.UI
         {
         }
 
-        public virtual void SetAllDirty()
-        {
-            SetVerticesDirty();
-            SetMaterialDirty();
-        }
-
         /// <summary>A quad over the rect, uv from (0,0) to (1,1).</summary>
         protected virtual void OnPopulateMesh(VertexHelper vh)
         {
@@ -451,23 +442,10 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic, ICanvasRaycastFilter
     {
-        public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1;
-        public bool preserveAspect { get; set; }
-
         public virtual bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
         {
             return true;
         }
-
-        public void SetNativeSize()
-        {
-        }
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture { get; set; }
     }
 
     public class Text : MaskableGraphic
@@ -482,10 +460,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Mask : UIBehaviour
-    {
-        public bool showMaskGraphic { get; set; } = true;
-    }
+
 
     public static class MaskUtilities
     {
@@ -625,14 +600,16 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         public RectTransform content { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
         public bool dragging { get; private set; }
         public Vector2 dragged { get; private set; }
 
         public virtual void OnBeginDrag(PointerEventData eventData) { dragging = true; }
         public virtual void OnDrag(PointerEventData eventData) { if (dragging) dragged += eventData.delta; }
         public virtual void OnEndDrag(PointerEventData eventData) { dragging = false; }
+    }
+
+    public class Mask : UIBehaviour
+    {
     }
 
     public abstract class LayoutGroup : UIBehaviour
@@ -643,12 +620,6 @@ namespace UnityEngine.UI
 
     public class HorizontalLayoutGroup : LayoutGroup
     {
-        public float spacing { get; set; }
-    }
-
-    public class VerticalLayoutGroup : LayoutGroup
-    {
-        public float spacing { get; set; }
     }
 
     public class ContentSizeFitter : UIBehaviour
@@ -660,7 +631,6 @@ namespace UnityEngine.UI
             PreferredSize
         }
 
-        public FitMode horizontalFit { get; set; }
         public FitMode verticalFit { get; set; }
         public virtual void SetLayoutHorizontal() { }
 
