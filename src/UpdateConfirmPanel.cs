@@ -81,7 +81,10 @@ public class UpdateConfirmPanel
     protected void RegistUIEvent()
     {
         EventTriggerListener.BindClicked(btnYes.gameObject, OnYes);
-        EventTriggerListener.BindClicked(locRoot.transform.Find("btns/no").gameObject, OnNo);
+        // No only ends a hot update's download; the forced update offers Yes alone.
+        GameObject btnNo = locRoot.transform.Find("btns/no").gameObject;
+        btnNo.SetActive(UpdateUtil.updateStep == UpdateStep.hotUpdate);
+        EventTriggerListener.BindClicked(btnNo, OnNo);
     }
 
     void OnYes(GameObject go)

@@ -32,11 +32,18 @@ public class UpdateManager : IUpdateListener
     {
         Logger.Log("UpdateManager Startup");
         GameFrame.Instance().AddUpdateListener(this);
-        // The SDK's own answer (GETSDCARDFREESPACE) replaces this where it gives one.
-        UpdateUtil.freeSize = UpdateUtil.GetDriveFreeSize();
+        // The SDK's own answer (GETSDCARDFREESPACE), early or late, is the one the disk check uses.
+        if (!UpdateUtil.checkFreeSizeComplite)
+        {
+            UpdateUtil.freeSize = UpdateUtil.GetDriveFreeSize();
+        }
         if (Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer)
         {
             StartHotUpdate();
+        }
+        else
+        {
+            PluginUser.getInstance().getSdcardFreeSpace();
         }
     }
 
@@ -60,12 +67,13 @@ public class UpdateManager : IUpdateListener
     private static string ReadServerUrl()
     {
         string file = PathUtil.StreamingAssetPath() + SERVER_SETTING_FILE;
-        if (!File.Exists(file))
+        string[] lines = File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+        if (lines.Length == 0)
         {
-            Logger.LogError("UpdateManager: no " + file);
+            Logger.LogError("UpdateManager: no server URL in " + file);
             return string.Empty;
         }
-        return File.ReadAllLines(file)[0].Trim();
+        return lines[0].Trim();
     }
 
     /// <summary>

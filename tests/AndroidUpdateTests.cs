@@ -77,6 +77,37 @@ public class AndroidUpdateTests : IDisposable
     }
 
     [Fact]
+    public void ForcedUpdatePanelOffersYesAlone()
+    {
+        GameObject confirm = GameObject.Find("UpdateConfirmPanel(Clone)");
+        Assert.False(confirm.transform.Find("btns/no").gameObject.activeSelf);
+        Tap(confirm);
+        Assert.Equal(2, UpdateUtil.updateStage);
+    }
+
+    [Fact]
+    public void FreeSpaceTheDeviceSentBeforeTheStartIsTheOneChecked()
+    {
+        Domain.Reload();
+        AndroidJava.Calls.Clear();
+        Application.platform = RuntimePlatform.Android;
+        AndroidJava.OnCall = (method, args) =>
+        {
+            if (method == "InitSDK")
+            {
+                Device("code=20&msg=free:4000");
+                Device("code=21&msg=version:2,name:1.1,desc:fixes,size:5000");
+            }
+        };
+        Launcher.BuildScene();
+        Frames(3);
+        Assert.Contains(AndroidJava.Calls, c => c.Key.EndsWith(".getSdcardFreeSpace"));
+        Assert.Equal(4000, UpdateUtil.freeSize);
+        GameObject tip = GameObject.Find("UpdateTipPanel(Clone)");
+        Assert.Equal("您的手机磁盘空间不足，请清理后再试", tip.transform.Find("middle/des").GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void DownloadedClientIsOfferedForInstall()
     {
         Assert.Equal("下载完成，请安装", DownloadUntilTheTip("code=25&msg="));

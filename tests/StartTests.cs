@@ -120,6 +120,15 @@ public class StartTests : IDisposable
     }
 
     [Fact]
+    public void EmptyServerSettingFailsTheUpdateAndTheGameStillEnters()
+    {
+        File.WriteAllText(Path.Combine(Streaming, "UpdateServer.txt"), string.Empty);
+        string output = Launch();
+        Assert.Contains("更新器获取更新URL出错，中断更新!", output);
+        Assert.Contains("[Launcher] game entered", output);
+    }
+
+    [Fact]
     public void TempFileOfAFailedDownloadIsResumed()
     {
         using (UpdateServer server = Serve(2))

@@ -684,7 +684,19 @@ namespace UnityEngine
                     return;
                 }
                 IEnumerator top = _stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    // Like Unity: the exception is logged and ends only this coroutine.
+                    Debug.LogException(e);
+                    done = true;
+                    return;
+                }
+                if (!more)
                 {
                     _stack.Pop();
                     continue;

@@ -140,7 +140,15 @@ namespace UnityEngine.EventSystems
                 {
                     continue;
                 }
-                functor(handler, eventData);
+                try
+                {
+                    functor(handler, eventData);
+                }
+                catch (Exception e)
+                {
+                    // Like Unity: the handler's exception is logged and the event goes on.
+                    Debug.LogException(e);
+                }
                 handled = true;
             }
             return handled;
