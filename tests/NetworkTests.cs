@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Google.Protobuf;
 using IxnoMex.Message;
@@ -110,8 +111,15 @@ public class NetworkTests : IDisposable
     {
         var session = new ConnectSession(2, true);
         session.MessageProtocal = new MessageProtocal("UDP");
-        STC_Ping_MSG reply = PingThrough(session, () => session.TryConnect("127.0.0.1", server.UdpPort, FreePort(SocketType.Dgram, ProtocolType.Udp), CONV));
+        int connected = 0;
+        session.NetClient.AddEventListener(ConnectEventType.ConnectedEvent, c => connected++);
+        STC_Ping_MSG reply = PingThrough(session, () =>
+        {
+            session.TryConnect("127.0.0.1", server.UdpPort, FreePort(SocketType.Dgram, ProtocolType.Udp), CONV);
+            Assert.Equal(0, connected);
+        });
         AssertEchoes(reply);
+        Assert.Equal(1, connected);
         Assert.True(session.NetClient.IsConnected());
         session.Disconnect();
     }
@@ -191,6 +199,25 @@ public class NetworkTests : IDisposable
         session.NetClient.AddEventListener(ConnectEventType.ConnectedFailedEvent, c => failed = true);
         session.TryConnect("127.0.0.1", FreePort(SocketType.Stream, ProtocolType.Tcp));
         Assert.True(WaitFor(() => failed));
+        FieldInfo state = typeof(AbstractClient).GetField("_curState", BindingFlags.Instance | BindingFlags.NonPublic);
+        Assert.Equal(ClientState.disconnect, state.GetValue(session.NetClient));
+    }
+
+    [Fact]
+    public void EveryTcpConnectIsConnectedOnceItsEventHasCome()
+    {
+        for (int i = 0; i < 30; i++)
+        {
+            var session = new ConnectSession(10 + i);
+            session.MessageProtocal = new MessageProtocal("TCP");
+            bool connected = false;
+            session.NetClient.AddEventListener(ConnectEventType.ConnectedEvent, c => connected = true);
+            session.TryConnect("127.0.0.1", server.TcpPort);
+            Assert.True(WaitFor(() => connected));
+            Assert.True(session.NetClient.IsConnected(), "connect " + i);
+            LetTheConnectHelperEnd();
+            session.Disconnect();
+        }
     }
 
     [Fact]

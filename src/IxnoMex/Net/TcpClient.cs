@@ -164,9 +164,9 @@ namespace IxnoMex.Net
 
             // The helper thread waits on this event, and OnConnectedCompleted sets it.
             _timeoutObject.Reset();
-            _connectHelpThread.Start();
-
+            // Set before the connect can complete, so the completion's state stands.
             _curState = ClientState.connecting;
+            _connectHelpThread.Start();
         }
 
         /// <summary>

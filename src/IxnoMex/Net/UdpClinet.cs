@@ -108,10 +108,10 @@ namespace IxnoMex.Net{
             _sendAsyncEventArgs = new SocketAsyncEventArgs();
             _sendAsyncEventArgs.Completed += OnSendCompleted;
             _sendAsyncEventArgs.RemoteEndPoint = ipEnd;
-            udpThread.Start();
-            // The state is set to connecting after the thread starts; OnReceiveCompleted only
-            // calls OnConnected when the state is none.
+            // The state is set to connecting before the thread starts; OnReceiveCompleted calls
+            // OnConnected once, for the first datagram received while connecting.
             _curState = ClientState.connecting;
+            udpThread.Start();
         }
 
 
@@ -270,7 +270,7 @@ namespace IxnoMex.Net{
             // request is started afterwards.
             if (e.SocketError == SocketError.Success && e.BytesTransferred > 0){
                 _curOutTime = _outTime;
-                if(_curState == ClientState.none){
+                if(_curState == ClientState.connecting){
                     OnConnected();
                 }
                 _curState = ClientState.connected;
