@@ -26,14 +26,15 @@ public class AB
 
         public ABIndexer(string asset, AB ab)
         {
-            this.asset = asset;
+            // The full path is kept, so it stays the same after Simplify moves folders into prefix.
+            this.asset = ab.prefix + asset;
             this.ab = ab;
             name = Path.GetFileName(asset);
         }
 
         public string Asset
         {
-            get { return ab.prefix + asset; }
+            get { return asset; }
         }
     }
 

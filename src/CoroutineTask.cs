@@ -54,8 +54,13 @@ public class CoroutineTask
         // reports and recycles.
         while (_running)
         {
+            // While paused the task is not stepped; it goes on from where it stood.
+            if (_pause)
+            {
+                yield return null;
+            }
             // A null or exhausted enumerator ends the loop.
-            if (c != null && c.MoveNext())
+            else if (c != null && c.MoveNext())
             {
                 yield return c.Current;
             }

@@ -6,9 +6,6 @@ public class EdenTouch
     public enum GestureType
     {
         None,
-        Tap,
-        Pinch,
-        Twist,
     }
 }
 

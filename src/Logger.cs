@@ -63,14 +63,21 @@ public class Logger
     public const string defaultTag = "Normal"; // 默认的TAG
 
     public static void AddTag(string tag)
-    {}
+    {
+        if (!logTagFilter.Contains(tag))
+        {
+            logTagFilter.Add(tag);
+        }
+    }
 
     public static void RemoveTag(string tag)
     {
+        logTagFilter.Remove(tag);
     }
 
     public static void CleanFilter()
     {
+        logTagFilter.Clear();
     }
 
     public static List<string> GetFilter()
@@ -80,6 +87,7 @@ public class Logger
 
     public static void PrintFilter()
     {
+        UnityEngine.Debug.Log("log tag filter: " + string.Join(",", logTagFilter.ToArray()));
     }
     #endregion
 
@@ -106,6 +114,11 @@ public class Logger
 
     public static void Log(string tag, string message)
     {
+        // While the filter holds tags, only messages with one of them print.
+        if (logTagFilter.Count > 0 && !logTagFilter.Contains(tag))
+        {
+            return;
+        }
         UnityEngine.Debug.Log(message);
     }
 

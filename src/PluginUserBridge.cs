@@ -7,14 +7,12 @@ using UnityEngine;
 public static class PluginUserBridge
 {
     private static PluginUserBridgeInterface bridge;
-    private static RuntimePlatform bridgePlatform;
 
     public static PluginUserBridgeInterface Instance()
     {
-        if (bridge == null || bridgePlatform != Application.platform)
+        if (bridge == null)
         {
-            bridgePlatform = Application.platform;
-            switch (bridgePlatform)
+            switch (Application.platform)
             {
                 case RuntimePlatform.Android:
                     bridge = new PluginUserBridgeAndroid();

@@ -53,8 +53,7 @@ public class PluginUserBridgeIos : PluginUserBridgeInterface
     public override int isFeedBackEnable()
     {
         Debug.Log("[PluginUserBridgeIos] isFeedBackEnable()");
-        _isFeedBackEnable();
-        return 0;
+        return _isFeedBackEnable();
     }
 
     public override void LoadAD()

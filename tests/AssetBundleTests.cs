@@ -105,8 +105,10 @@ public class AssetBundleTests : IDisposable
         AB ab = AB.Parse("ui.ab|||assets/ui/panel.prefab,assets/ui/icons/a.png,assets/ui/icons/b.png");
         var manifest = new EdenManifest();
         manifest.AddAB(ab);
+        Assert.Equal("assets/ui/icons/b.png", manifest.GetABIndexer("b.png").Asset);
         manifest.Simplify();
         Assert.Equal("ui.ab||assets/ui/|panel.prefab,icons/a.png,icons/b.png", ab.ToString());
+        Assert.Equal("assets/ui/icons/b.png", manifest.GetABIndexer("b.png").Asset);
         Assert.Equal(ab.ToString(), AB.Parse(ab.ToString()).ToString());
 
         manifest.Simplify();

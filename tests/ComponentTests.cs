@@ -255,11 +255,29 @@ public class ComponentTests : IDisposable
     [Fact]
     public void LoggerDebugRefreshesTheFilterOnce()
     {
+        Logger.AddTag("Old");
         LoggerDebug debug = new GameObject("LoggerDebug").AddComponent<LoggerDebug>();
         debug.refresh = true;
         debug.flagList.Add("Net");
         Frames(2);
         Assert.False(debug.refresh);
+        Assert.Equal(new[] { "Net" }, Logger.GetFilter().ToArray());
+
+        var printed = new List<string>();
+        Action<LogType, string> record = (t, l) => printed.Add(l);
+        Debug.OnLog += record;
+        try
+        {
+            Logger.Log("Net", "net line");
+            Logger.Log("Ui", "ui line");
+            Logger.RemoveTag("Net");
+            Logger.Log("Ui", "ui line again");
+        }
+        finally
+        {
+            Debug.OnLog -= record;
+        }
+        Assert.Equal(new[] { "net line", "ui line again" }, printed.ToArray());
     }
 
     [Fact]

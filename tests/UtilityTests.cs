@@ -183,6 +183,28 @@ public class UtilityTests : IDisposable
     }
 
     [Fact]
+    public void PausedCoroutineTaskHoldsWhereItStoodUntilResumed()
+    {
+        MonoBehaviour runner = new GameObject("Runner").AddComponent<LoggerDebug>();
+        var task = new CoroutineTask();
+        task.Init(Steps(3), stopped => got.Add("done"));
+        task.Start();
+        runner.StartCoroutine(task.Run());
+        task.SetPause(true);
+        for (int i = 0; i < 3; i++)
+        {
+            PlayerLoop.RunFrame(0.1f);
+        }
+        Assert.Equal(new[] { "step 0" }, got.ToArray());
+        task.SetPause(false);
+        for (int i = 0; i < 3; i++)
+        {
+            PlayerLoop.RunFrame(0.1f);
+        }
+        Assert.Equal(new[] { "step 0", "step 1", "step 2", "done" }, got.ToArray());
+    }
+
+    [Fact]
     public void GameEventsFireTheirParamToEachRegisteredCopy()
     {
         GameEventHandler handler = p => got.Add("h" + p);

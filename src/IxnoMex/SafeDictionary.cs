@@ -15,7 +15,6 @@ public class SafeDictionary<K, V>
     public V this[K key]
     {
         get { lock (_dict) { return _dict[key]; } }
-        set { lock (_dict) { _dict[key] = value; } }
     }
 
     public bool ContainsKey(K key)

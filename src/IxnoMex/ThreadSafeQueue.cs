@@ -8,11 +8,6 @@ public class ThreadSafeQueue<T>
 {
     private readonly Queue<T> _queue = new Queue<T>();
 
-    public int Count
-    {
-        get { lock (_queue) { return _queue.Count; } }
-    }
-
     public void Enqueue(T item)
     {
         lock (_queue)

@@ -21,9 +21,6 @@ public class GameServer : IDisposable
     public int TcpPort { get; private set; }
     public int UdpPort { get; private set; }
 
-    /// <summary>Frames answered so far.</summary>
-    public int Answered;
-
     public GameServer(int tcpPort, int udpPort, uint conv)
     {
         _conv = conv;
@@ -163,7 +160,6 @@ public class GameServer : IDisposable
             var body = new byte[length - 10];
             Array.Copy(data, offset + 10, body, 0, body.Length);
             replies.Add(Frame(requestId, commandId, PingReply(commandId, body)));
-            Interlocked.Increment(ref Answered);
             offset += length;
         }
         pending.SetLength(0);

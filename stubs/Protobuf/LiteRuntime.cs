@@ -153,11 +153,6 @@ namespace Google.Protobuf
             _in = new Real.CodedInputStream(new MemoryStream(buffer, offset, length, false));
         }
 
-        public CodedInputStream(Stream input)
-        {
-            _in = new Real.CodedInputStream(input);
-        }
-
         /// <summary>The tag read last, so a repeated field can tell packed from unpacked input.</summary>
         public uint LastTag { get; private set; }
 
@@ -194,11 +189,6 @@ namespace Google.Protobuf
         public CodedOutputStream(Stream output)
         {
             _out = new Real.CodedOutputStream(output, true);
-        }
-
-        public CodedOutputStream(byte[] buffer)
-        {
-            _out = new Real.CodedOutputStream(buffer);
         }
 
         public void Flush() { _out.Flush(); }
@@ -387,7 +377,6 @@ namespace Google.Protobuf
                 }
             }
 
-            public void AddRange(IEnumerable<T> values) { Add(values); }
             public T this[int index] { get { return _items[index]; } set { _items[index] = value; } }
             public int Count { get { return _items.Count; } }
             public bool IsReadOnly { get { return false; } }

@@ -13,7 +13,6 @@ namespace UnityEngine
         private readonly int _startFrame = Time.frameCount;
 
         public bool isDone { get { return Time.frameCount > _startFrame; } }
-        public float progress { get { return isDone ? 1 : 0; } }
     }
 
     public sealed class AssetBundleCreateRequest : AsyncOperation
@@ -124,11 +123,6 @@ namespace UnityEngine
         public string[] GetAllAssetNames()
         {
             return _names.ToArray();
-        }
-
-        public bool Contains(string name)
-        {
-            return Resolve(name) != null;
         }
 
         private string Resolve(string name)

@@ -457,7 +457,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
@@ -734,11 +734,6 @@ namespace UnityEngine
     internal static class MessageInvoker
     {
         private static readonly Dictionary<string, MethodInfo> Cache = new Dictionary<string, MethodInfo>();
-
-        internal static bool Has(object target, string methodName)
-        {
-            return Find(target.GetType(), methodName) != null;
-        }
 
         internal static void Invoke(object target, string methodName, object arg = null)
         {

@@ -79,12 +79,6 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
 
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
         public void SetColor(int id, Color value) { _values[id] = value; }
         public void SetColor(string name, Color value) { SetColor(Shader.PropertyToID(name), value); }
         public void SetFloat(int id, float value) { _values[id] = value; }
@@ -296,7 +290,6 @@ namespace UnityEngine
 
         public LightType type { get; set; } = LightType.Point;
         public LightShadows shadows { get; set; }
-        public Color color { get; set; } = Color.white;
 
         public void AddCommandBuffer(LightEvent evt, CommandBuffer buffer)
         {

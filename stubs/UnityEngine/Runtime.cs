@@ -32,7 +32,6 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static bool isPlaying { get { return true; } }
         public static bool isQuitting { get; private set; }
-        public static string version { get; set; } = "1.0";
 
         public static bool isMobilePlatform
         {
@@ -63,7 +62,6 @@ namespace UnityEngine
         private static readonly Stopwatch Clock = Stopwatch.StartNew();
 
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
@@ -72,7 +70,6 @@ namespace UnityEngine
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             unscaledTime += dt;
             time += deltaTime;
@@ -176,9 +173,7 @@ namespace UnityEngine
                             string[] parts = line.Split(new[] { '\t' }, 3);
                             if (parts.Length == 3)
                             {
-                                _values[Unescape(parts[0])] = parts[1] == "i" ? (object)int.Parse(parts[2])
-                                    : parts[1] == "f" ? (object)float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture)
-                                    : Unescape(parts[2]);
+                                _values[Unescape(parts[0])] = parts[1] == "i" ? (object)int.Parse(parts[2]) : Unescape(parts[2]);
                             }
                         }
                     }
@@ -209,19 +204,12 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void SetInt(string key, int value) { Values[key] = value; }
-        public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value ?? string.Empty; }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
             object v;
             return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
         }
 
         public static string GetString(string key, string defaultValue = "")
@@ -236,9 +224,8 @@ namespace UnityEngine
             var sb = new StringBuilder();
             foreach (KeyValuePair<string, object> pair in Values)
             {
-                string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
-                string value = pair.Value is float ? ((float)pair.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture)
-                    : pair.Value is string ? Escape((string)pair.Value) : pair.Value.ToString();
+                string type = pair.Value is int ? "i" : "s";
+                string value = pair.Value is string ? Escape((string)pair.Value) : pair.Value.ToString();
                 sb.Append(Escape(pair.Key)).Append('\t').Append(type).Append('\t').Append(value).Append('\n');
             }
             File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
@@ -351,23 +338,18 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
             try
             {
                 _bytes = File.ReadAllBytes(path);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                error = e.Message;
                 _bytes = new byte[0];
             }
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return true; } }
-        public string error { get; private set; }
-        public byte[] bytes { get { return _bytes; } }
         public string text { get { return Encoding.UTF8.GetString(_bytes); } }
         public void Dispose() { }
     }
@@ -385,7 +367,6 @@ namespace UnityEngine
     {
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
     }
 
     /// <summary>The touches are set by the host or a test, as a device would report them.</summary>
@@ -401,19 +382,9 @@ namespace UnityEngine
         }
     }
 
-    public class AudioClip : Object
-    {
-    }
-
     public sealed class AudioSource : Behaviour
     {
         public float volume { get; set; } = 1;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public AudioClip clip { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public sealed class AudioListener : Behaviour
@@ -422,9 +393,6 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     /// <summary>A curve the components keep as serialized data; nothing here evaluates it.</summary>
@@ -442,20 +410,9 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : Attribute
     {
         public RangeAttribute(float min, float max) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -464,22 +421,11 @@ namespace UnityEngine
         public AddComponentMenu(string menuName) { }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0, m_Type1, m_Type2;
 
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
 }

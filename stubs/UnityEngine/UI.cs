@@ -82,7 +82,7 @@ namespace UnityEngine
             _direction = direction.normalized;
         }
 
-        public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
+        public Vector3 direction { get { return _direction; } }
         public Vector3 GetPoint(float distance) { return origin + _direction * distance; }
     }
 
@@ -174,7 +174,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction> _listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { _listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
         public void RemoveAllListeners() { _listeners.Clear(); }
 
         public void Invoke()
@@ -191,7 +190,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { _listeners.Remove(call); }
         public void RemoveAllListeners() { _listeners.Clear(); }
 
         public void Invoke(T0 arg0)
@@ -599,7 +597,6 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
-        public RectTransform content { get; set; }
         public bool dragging { get; private set; }
         public Vector2 dragged { get; private set; }
 
