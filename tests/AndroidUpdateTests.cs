@@ -17,23 +17,30 @@ public class AndroidUpdateTests : IDisposable
 
     public AndroidUpdateTests()
     {
+        Launcher.SetPaths(Path.Combine(dir, "StreamingAssets"), Path.Combine(dir, "PersistentData"), Path.Combine(TestPaths.Repo, "src"));
+        panel = Start("code=21&msg=version:2,name:1.1,desc:fixes,size:5000");
+    }
+
+    /// <summary>A fresh start on Android whose SDK sends these answers to InitSDK.</summary>
+    private static LoadingPanel Start(params string[] initAnswers)
+    {
         Domain.Reload();
         AndroidJava.Calls.Clear();
         Application.platform = RuntimePlatform.Android;
-        Launcher.SetPaths(Path.Combine(dir, "StreamingAssets"), Path.Combine(dir, "PersistentData"), Path.Combine(TestPaths.Repo, "src"));
         AndroidJava.OnCall = (method, args) =>
         {
             if (method == "InitSDK")
             {
-                Device("code=21&msg=version:2,name:1.1,desc:fixes,size:5000");
+                Array.ForEach(initAnswers, Device);
             }
             else if (method == "gotoDownloadApk")
             {
                 Device("code=22&msg=progress:40");
             }
         };
-        panel = Launcher.BuildScene();
+        LoadingPanel started = Launcher.BuildScene();
         Frames(3);
+        return started;
     }
 
     public void Dispose()
@@ -88,19 +95,7 @@ public class AndroidUpdateTests : IDisposable
     [Fact]
     public void FreeSpaceTheDeviceSentBeforeTheStartIsTheOneChecked()
     {
-        Domain.Reload();
-        AndroidJava.Calls.Clear();
-        Application.platform = RuntimePlatform.Android;
-        AndroidJava.OnCall = (method, args) =>
-        {
-            if (method == "InitSDK")
-            {
-                Device("code=20&msg=free:4000");
-                Device("code=21&msg=version:2,name:1.1,desc:fixes,size:5000");
-            }
-        };
-        Launcher.BuildScene();
-        Frames(3);
+        Start("code=20&msg=free:4000", "code=21&msg=version:2,name:1.1,desc:fixes,size:5000");
         Assert.Contains(AndroidJava.Calls, c => c.Key.EndsWith(".getSdcardFreeSpace"));
         Assert.Equal(4000, UpdateUtil.freeSize);
         GameObject tip = GameObject.Find("UpdateTipPanel(Clone)");
