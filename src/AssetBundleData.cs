@@ -126,15 +126,14 @@ public class AssetBundleData : ILoaderItem, IEnumerator
     /// <returns></returns>
     public bool IsDone()
     {
-        // In load-all mode a failed load also counts as done, so waiters are released; otherwise
-        // only a loaded bundle counts and a failure never completes.
+        // A failed load also counts as done, so waiters are released.
         if (AssetBundleManager.bGetAllAssetsOnBundleLoaded)
         {
             return data != null || mainData != null || assetLoadError;
         }
         else
         {
-            return assetBundle != null;
+            return assetBundle != null || assetLoadError;
         }
     }
 
@@ -249,6 +248,10 @@ public class AssetBundleData : ILoaderItem, IEnumerator
             {
                 bundleRequest = assetBundle.LoadAllAssetsAsync();
             }
+        }
+        else
+        {
+            LoadErrorHandler("AssetBundle load failed: " + name);
         }
     }
 
@@ -391,8 +394,7 @@ public class AssetBundleData : ILoaderItem, IEnumerator
     }
     private void unLoad(bool unloadAllLoadedObjects)
     {
-        // Loaded objects are always released too; the argument is not passed on.
-        assetBundle.Unload(true);
+        assetBundle.Unload(unloadAllLoadedObjects);
     }
 
     #region IEnumerator 迭代接口

@@ -437,9 +437,8 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
                 if (dependAB == null)
                 {
                     Logger.LogError("Dependency bundle not exist:" + dependBundle);
+                    continue;
                 }
-                // A missing dependency is still added as null and passed on; StartLoadAsync reads
-                // ab.bundle first, so this throws.
                 dependList.Add(dependAB);
                 StartLoadAsync(dependAB);
             }
@@ -476,7 +475,7 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
     private void LoadAssetBundleOver(AssetBundleData abData)
     {
         //store external reference bundle's assets.
-        if (bGetAllAssetsOnBundleLoaded)
+        if (bGetAllAssetsOnBundleLoaded && abData.AssetBundle != null)
         {
             string[] list = abData.AssetBundle.GetAllAssetNames();
             foreach (string s in list)
@@ -636,6 +635,7 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
             {
                 updateList.Remove(node.Value);
                 node.Value = null;
+                node = updateList.First;
             }
             else
             {
@@ -652,6 +652,7 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
             {
                 duplicateList.Remove(dataDup.Value);
                 dataDup.Value = null;
+                dataDup = duplicateList.First;
             }
             else
             {

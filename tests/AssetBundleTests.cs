@@ -179,14 +179,16 @@ public class AssetBundleTests : IDisposable
     [Fact]
     public void AsyncLoadsFinishOverFramesWithTheGroupToldOnceAfterAll()
     {
-        Manifest(Bundle(Bundles, "a", "A", "b.ab"), Bundle(Bundles, "b", "B"), Bundle(Bundles, "c", "C"));
+        Manifest(Bundle(Bundles, "a", "A", "b.ab"), Bundle(Bundles, "b", "B"), Bundle(Bundles, "c", "C"), Bundle(Bundles, "d", "D", "nowhere.ab"));
         AssetBundleManager manager = StartResManager();
         AssetBundleData single = null;
         var groups = new List<List<AssetBundleData>>();
         AssetBundleData byBundle = null;
+        AssetBundleData withoutItsDependency = null;
         bool unknownAnswered = false;
 
         manager.LoadAssetAsyncByName("a.bytes", d => single = d);
+        manager.LoadAssetAsyncByName("d.bytes", d => withoutItsDependency = d);
         manager.LoadAssetsAsyncByName(new[] { "b.bytes", "c.bytes" }, list => groups.Add(list));
         manager.loadAssetBunleAsyncByName("c.ab", d => byBundle = d);
         manager.loadAssetBunleAsyncByName("nothing.ab", d => unknownAnswered = d == null);
@@ -202,6 +204,55 @@ public class AssetBundleTests : IDisposable
         Assert.Equal(new[] { "B", "C" }, groups[0].Select(d => Text(d.GetAsset<TextAsset>())).ToArray());
         Assert.Equal("C", Text(byBundle.GetAsset<TextAsset>()));
         Assert.True(loads.IndexOf("b.ab") < loads.IndexOf("a.ab"));
+        Assert.Equal("D", Text(withoutItsDependency.GetAsset<TextAsset>()));
+
+        // Unloading the bundle alone leaves the assets taken from it in use.
+        TextAsset a = single.getAsset<TextAsset>("a.bytes");
+        single.UnLoad(false);
+        Assert.False(a == null);
+        Assert.True(single.AssetBundle == null);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ABundleThatFailsToLoadIsDoneAndItsGroupIsTold(bool allAssetsOnLoad)
+    {
+        AssetBundleManager.bGetAllAssetsOnBundleLoaded = allAssetsOnLoad;
+        File.WriteAllText(Path.Combine(Bundles, "bad.ab"), "not a bundle");
+        Manifest(Bundle(Bundles, "a", "A"), "bad.ab|||assets/res/bad.bytes");
+        AssetBundleManager manager = StartResManager();
+        AssetBundleData failed = null;
+        var groups = new List<List<AssetBundleData>>();
+
+        manager.LoadAssetAsyncByName("bad.bytes", d => failed = d);
+        manager.LoadAssetsAsyncByName(new[] { "a.bytes", "bad.bytes" }, list => groups.Add(list));
+        for (int i = 0; i < 10; i++)
+        {
+            Domain.Frame();
+        }
+        Assert.True(failed.IsDone());
+        Assert.Null(failed.AssetBundle);
+        Assert.Single(groups);
+        Assert.True(manager.IsAssetBundleDataLoaded("bad.ab"));
+    }
+
+    [Fact]
+    public void TerminateDropsEveryPendingLoad()
+    {
+        Manifest(Bundle(Bundles, "a", "A"), Bundle(Bundles, "b", "B"), Bundle(Bundles, "c", "C"));
+        AssetBundleManager manager = StartResManager();
+        int told = 0;
+        manager.LoadAssetAsyncByName("a.bytes", d => told++);
+        manager.LoadAssetAsyncByName("b.bytes", d => told++);
+        manager.LoadAssetsAsyncByName(new[] { "c.bytes" }, list => told++);
+
+        manager.Terminate();
+        for (int i = 0; i < 10; i++)
+        {
+            Domain.Frame();
+        }
+        Assert.Equal(0, told);
     }
 
     [Fact]
