@@ -452,6 +452,7 @@ public class EventTriggerListener : EventTrigger, ICanvasRaycastFilter
         private Vector3 windowTouchV;
         private int leftIndex = -1;
         private int rightIndex = -1;
+        private int pressCount;
 
         public void SetEvent(TouchDelegate one, TouchTwoFingerDelegate two, VoidDelegate upevent = null)
         {
@@ -463,6 +464,8 @@ public class EventTriggerListener : EventTrigger, ICanvasRaycastFilter
         public void OnPointerDown(PointerEventData eventData)
         {
             m_touch = Touch.USE;
+            // A first finger starts the count afresh; each further finger on the element adds to it.
+            pressCount = Input.touchCount > 1 ? pressCount + 1 : 1;
             // Clearing the indices makes the left and right fingers get picked afresh for each new
             // press.
             leftIndex = -1;
@@ -471,7 +474,11 @@ public class EventTriggerListener : EventTrigger, ICanvasRaycastFilter
 
         public void OnPointerUp(PointerEventData eventData)
         {
-            m_touch = Touch.UP;
+            // Each finger on the element is pressed and lifted on its own; the touch ends with the last.
+            if (--pressCount <= 0)
+            {
+                m_touch = Touch.UP;
+            }
         }
 
         public void LateUpdate()

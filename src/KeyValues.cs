@@ -146,7 +146,7 @@ public class KeyValues<K, V> : IDictionary<K, V>
         {
             return false;
         }
-        return item.Value.Equals(mVals[index]);
+        return EqualityComparer<V>.Default.Equals(item.Value, mVals[index]);
     }
 
     // 是否包含指定的键
@@ -222,7 +222,7 @@ public class KeyValues<K, V> : IDictionary<K, V>
         int index = this.IndexOf(item.Key);
         if (index >= 0)
         {
-            if (mVals[index].Equals(item.Value))
+            if (EqualityComparer<V>.Default.Equals(mVals[index], item.Value))
             {
                 mKeys.RemoveAt(index);
                 mVals.RemoveAt(index);

@@ -49,8 +49,8 @@ public class SimpleRayCaster : GraphicRaycaster
         int displayIndex;
         var camera = eventCamera;
 
-        // An eventCamera of null, as in a Screen Space - Overlay canvas, throws here.
-        displayIndex = camera.targetDisplay;
+        // A Screen Space - Overlay canvas has no eventCamera; it shows on the canvas's own display.
+        displayIndex = camera == null ? canvas.targetDisplay : camera.targetDisplay;
 
         Vector3 eventPosition = Display.RelativeMouseAt(eventData.position);
         if (eventPosition != Vector3.zero)
@@ -73,7 +73,7 @@ public class SimpleRayCaster : GraphicRaycaster
         }
 
         // Convert to view space
-        Vector3 vp = camera.ScreenToViewportPoint(eventPosition);
+        Vector3 vp = camera == null ? new Vector3(eventPosition.x / Screen.width, eventPosition.y / Screen.height) : camera.ScreenToViewportPoint(eventPosition);
 
         // If it's outside the camera's viewport, do nothing
         if (vp.x < 0f || vp.x > 1f || vp.y < 0f || vp.y > 1f)
@@ -93,8 +93,8 @@ public class SimpleRayCaster : GraphicRaycaster
 
             if (ignoreReversedGraphics)
             {
-                // If we have a camera compare the direction against the cameras forward.
-                Vector3 cameraFoward = camera.transform.rotation * Vector3.forward;
+                // If we have a camera compare the direction against the cameras forward, else against the screen's.
+                Vector3 cameraFoward = camera == null ? Vector3.forward : camera.transform.rotation * Vector3.forward;
                 Vector3 dir = go.transform.rotation * Vector3.forward;
                 appendGraphic = Vector3.Dot(cameraFoward, dir) > 0;
             }
@@ -104,15 +104,19 @@ public class SimpleRayCaster : GraphicRaycaster
             {
                 float distance = 0;
 
-                Ray ray = new Ray();
-                ray = camera.ScreenPointToRay(eventPosition);
+                // Without a camera the graphic lies on the screen itself, at distance 0.
+                if (camera != null)
+                {
+                    Ray ray = new Ray();
+                    ray = camera.ScreenPointToRay(eventPosition);
 
-                Transform trans = go.transform;
-                Vector3 transForward = trans.forward;
-                // Distance along the ray to the graphic's plane; when the ray runs parallel to the
-                // plane this divides by zero.
-                distance = Vector3.Dot(transForward, trans.position - camera.transform.position) /
-                           Vector3.Dot(transForward, ray.direction);
+                    Transform trans = go.transform;
+                    Vector3 transForward = trans.forward;
+                    // Distance along the ray to the graphic's plane; when the ray runs parallel to the
+                    // plane this divides by zero.
+                    distance = Vector3.Dot(transForward, trans.position - camera.transform.position) /
+                               Vector3.Dot(transForward, ray.direction);
+                }
 
                 // Check to see if the go is behind the camera.
                 if (distance < 0)

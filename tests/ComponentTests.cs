@@ -385,6 +385,17 @@ public class ComponentTests : IDisposable
         hits.Clear();
         caster.Raycast(new PointerEventData(null) { position = new Vector2(100, 100) }, hits);
         Assert.Empty(hits);
+
+        // A Screen Space - Overlay canvas has no camera: a screen point is its own world point.
+        GameObject overlayObj = Ui("Overlay");
+        overlayObj.transform.position = new Vector3(640, 360, 0);
+        overlayObj.AddComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
+        var overlay = overlayObj.AddComponent<SimpleRayCaster>();
+        Ui("Button", overlayObj, typeof(Image));
+        hits.Clear();
+        overlay.Raycast(new PointerEventData(null) { position = new Vector2(650, 370) }, hits);
+        Assert.Equal("Button", hits.Single().gameObject.name);
+        Assert.Equal(0, hits[0].distance);
     }
 
     [Fact]

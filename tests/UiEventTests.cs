@@ -168,11 +168,16 @@ public class UiEventTests : IDisposable
         Input.touches.Add(new Touch { position = new Vector2(300, 0), deltaPosition = new Vector2(5, 0) });
         Frames(1);
         Input.touches.Add(new Touch { position = new Vector2(100, 0), deltaPosition = new Vector2(0, 2) });
+        Send(go, ExecuteEvents.pointerDownHandler);
+        Frames(1);
+        // The first finger is lifted; the second still moves.
+        Input.touches.RemoveAt(0);
+        Send(go, ExecuteEvents.pointerUpHandler);
         Frames(1);
         Input.touches.Clear();
         Send(go, ExecuteEvents.pointerUpHandler);
         Frames(1);
-        Assert.Equal(new[] { "none", "one (-5.0, 0.0)", "two (0.0, -2.0) (-5.0, 0.0)", "none" }, got.ToArray());
+        Assert.Equal(new[] { "none", "one (-5.0, 0.0)", "two (0.0, -2.0) (-5.0, 0.0)", "one (0.0, -2.0)", "none" }, got.ToArray());
     }
 
     [Fact]

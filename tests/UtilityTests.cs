@@ -90,6 +90,11 @@ public class UtilityTests : IDisposable
         kv.CopyTo(copy, 1);
         Assert.Equal(new[] { null, "b", "d" }, copy.Select(p => p.Key).ToArray());
         Assert.Empty(new KeyValues<string, int>(new object[] { "odd" }));
+
+        var refs = new KeyValues<string, string>();
+        refs["n"] = null;
+        Assert.False(refs.Remove(new KeyValuePair<string, string>("n", "x")));
+        Assert.True(refs.Remove(new KeyValuePair<string, string>("n", null)));
     }
 
     private class Listener : IUpdateListener

@@ -40,6 +40,7 @@ namespace UnityEngine
         public int sortingLayerID { get; set; }
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
+        public int targetDisplay { get; set; }
         public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
     }
 
