@@ -204,6 +204,63 @@ public class NetworkTests : IDisposable
     }
 
     [Fact]
+    public void ConnectTimeoutFailsOnceAndTheServerAcceptingLateDoesNotConnect()
+    {
+        // A listener whose one-place backlog is taken: the next connect waits unanswered.
+        var listener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        listener.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+        listener.Listen(0);
+        int port = ((IPEndPoint)listener.LocalEndPoint).Port;
+        var queued = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        queued.Connect(IPAddress.Loopback, port);
+        var session = new ConnectSession(8);
+        ((IxnoMex.Net.TcpClient)session.NetClient).ConnectOutTime = 300;
+        int failed = 0;
+        bool connected = false;
+        session.NetClient.AddEventListener(ConnectEventType.ConnectedFailedEvent, c => failed++);
+        session.NetClient.AddEventListener(ConnectEventType.ConnectedEvent, c => connected = true);
+        session.TryConnect("127.0.0.1", port);
+        Assert.True(WaitFor(() => failed > 0));
+
+        // The server now takes what waits; the client gave up, and its connect, ended by the
+        // timeout, completes without a crash.
+        listener.Blocking = false;
+        WaitFor(() => { try { listener.Accept(); } catch (SocketException) { } return connected; }, 3000);
+        Assert.Equal(1, failed);
+        Assert.False(connected);
+        Assert.False(session.NetClient.IsConnected());
+        queued.Close();
+        listener.Close();
+    }
+
+    [Fact]
+    public void MergedTcpSendsCarryAMessageLongerThanTheirBuffer()
+    {
+        var session = new ConnectSession(9);
+        session.MessageProtocal = new MessageProtocal("TCP");
+        typeof(AbstractClient).GetField("isSendMultiPackage", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session.NetClient, true);
+        var dispatcher = new MessageDispatcher();
+        session.DispatcherReceiveMessage = dispatcher.ReceiveMessage;
+        dispatcher.SendMessageDelegate = session.SendMessage;
+        var replies = new List<STC_Ping_MSG>();
+        dispatcher.RegHandler(PING, m => replies.Add((STC_Ping_MSG)((BaseMessage)m).MessageData));
+        bool connected = false;
+        session.NetClient.AddEventListener(ConnectEventType.ConnectedEvent, c => connected = true);
+        session.TryConnect("127.0.0.1", server.TcpPort);
+        Assert.True(WaitFor(() => connected));
+        LetTheConnectHelperEnd();
+
+        var name = new CTS_ChangeName_MSG { Name = new string('n', 2000) };
+        BaseMessage longOne = MessageDataFactory.CreateCSMessage(PING, session.SessionId);
+        longOne.MessageData = name;
+        dispatcher.SendMessage(longOne);
+        dispatcher.SendMessage(MessageDataFactory.CreateCSMessage(PING, session.SessionId));
+        Assert.True(WaitFor(() => { dispatcher.Tick(0.01f); return replies.Count == 2; }), "replies: " + replies.Count);
+        Assert.Equal(name.ToByteArray(), replies[0].RequestAll[0].ToByteArray());
+        session.Disconnect();
+    }
+
+    [Fact]
     public void EveryTcpConnectIsConnectedOnceItsEventHasCome()
     {
         for (int i = 0; i < 30; i++)

@@ -137,7 +137,7 @@ namespace IxnoMex.Net
             _timeoutObject = new ManualResetEvent(false);
 
             // A single receive completion delivers at most 1024 bytes, and a merged send carries
-            // at most 1024 bytes.
+            // at most 1024 bytes, or one longer message that grows the send buffer.
             _socketReceiveAsyncBuffer = new byte[1024];
             _socketSendAsyncBuffer = new byte[1024];
             if (_connectHelpThread == null)
@@ -205,7 +205,8 @@ namespace IxnoMex.Net
         private void OnConnectedCompleted(object sender, SocketAsyncEventArgs e)
         {
             //归还等待计数
-            _timeoutObject.Set();
+            // Close nulls the event; a connect that it aborted still completes here afterwards.
+            _timeoutObject?.Set();
 
             // The event is set before checking the result, so the helper stops waiting on success
             // or failure.
@@ -328,6 +329,12 @@ namespace IxnoMex.Net
                             msgPackageBytes = _sendMsgPackageQueue.Peek();
                             while (msgPackageBytes != null && msgPackageBytes.Length > 0)
                             {
+                                // A message longer than the buffer goes alone, in a buffer grown to
+                                // its size.
+                                if (lenth == 0 && msgPackageBytes.Length > _socketSendAsyncBuffer.Length)
+                                {
+                                    _socketSendAsyncBuffer = new byte[msgPackageBytes.Length];
+                                }
                                 if ((lenth + msgPackageBytes.Length) <= _socketSendAsyncBuffer.Length)
                                 {
                                     Array.Copy(msgPackageBytes, 0, _socketSendAsyncBuffer, lenth, msgPackageBytes.Length);
@@ -520,7 +527,9 @@ namespace IxnoMex.Net
                 return;
             }
 
-            if (_connectHelpThread != null)
+            // On a connect timeout the helper thread itself closes, and must not abort itself
+            // before the socket is closed.
+            if (_connectHelpThread != null && _connectHelpThread != Thread.CurrentThread)
             {
                 _connectHelpThread.Abort();
                 _connectHelpThread.Interrupt();

@@ -154,8 +154,11 @@ namespace IxnoMex.Net{
                             _curHeartTime -= detalTime;
                         }
                     }
-                    if (kcp != null){
-                        kcp.Update(current);
+                    // Kcp is not thread-safe: the receive completion and SendData use it too.
+                    lock (syncLock){
+                        if (kcp != null){
+                            kcp.Update(current);
+                        }
                     }
 
                     // 投递异步接收请求
@@ -228,8 +231,10 @@ namespace IxnoMex.Net{
                     }else{
                         _curOutTime -= detalTime;
                     }
-                    if (kcp != null){
-                        kcp.Update(current);
+                    lock (syncLock){
+                        if (kcp != null){
+                            kcp.Update(current);
+                        }
                     }
                     // Sleep is maxSleepTime minus the time the last pass took, kept between
                     // minSleepTime and maxSleepTime. For example, with max 10 and a 4 ms pass the
@@ -277,8 +282,10 @@ namespace IxnoMex.Net{
                 OnReceiveCompleted();
                 // Kcp is fed before ParseReceiveData, so every message completed by this datagram
                 // is delivered in the same call.
-                kcp.Input(e.Buffer, e.BytesTransferred);
-                ParseReceiveData();
+                lock (syncLock){
+                    kcp.Input(e.Buffer, e.BytesTransferred);
+                    ParseReceiveData();
+                }
                 _receiveAEAIdle = true;
             }
         }
@@ -315,7 +322,9 @@ namespace IxnoMex.Net{
             if(_curState == ClientState.disconnect){
                 return;
             }
-            kcp.Send(buf, 0, dataSize);
+            lock (syncLock){
+                kcp.Send(buf, 0, dataSize);
+            }
         }
 
         public override bool IsConnected(){
