@@ -100,6 +100,8 @@ namespace glacier.Download
 			if(response.StatusCode == HttpStatusCode.OK)
 			{
 				content.webResponse = response;
+                // The whole file comes again, so what an earlier attempt left goes.
+                content.fileStream.SetLength(0);
                 allDownloadSize = content.webResponse.ContentLength;
 				ReadStream(OnReadStreamCallBack);
 				Debug.Log("AsyHttpDownload 获取全部文件内容，开始读取:" + allDownloadSize);

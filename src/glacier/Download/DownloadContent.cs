@@ -154,13 +154,16 @@ namespace glacier.Download
 
 		public void Close()
 		{
-			// Without a response nothing is closed, so a failure before any reply leaves the file
-			// open and writes no stamp.
+			// A failure before any reply keeps the stamp the file was opened with.
 			if(webResponse != null)
 			{
 				CloseFile(webResponse.LastModified);
 				webResponse.GetResponseStream().Close();
 				webResponse.Close();
+			}
+			else
+			{
+				CloseFile(lastModifiedTime);
 			}
 		}
     }

@@ -93,7 +93,8 @@ namespace glacier.Http
                 UnRegisterTimeOut();
                 httpRequest = result.AsyncState as HttpWebRequest;
                 httpResponse = httpRequest.EndGetResponse(result) as HttpWebResponse;
-                reponseContent = new byte[httpResponse.ContentLength];
+                // A reply without a content length (-1) starts empty and grows as it is read.
+                reponseContent = new byte[Math.Max(httpResponse.ContentLength, 0)];
 
                 if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
@@ -108,6 +109,7 @@ namespace glacier.Http
             catch (Exception e)
             {
                 UnityEngine.Debug.Log("OnResponseCallback error:" + e.ToString());
+                OnFailed();
             }
         }
 
@@ -280,6 +282,10 @@ namespace glacier.Http
             int readCount = verifyReq.httpResponse.GetResponseStream().EndRead(result);
             if (readCount > 0)
             {
+                if (offset + readCount > reponseContent.Length)
+                {
+                    Array.Resize(ref reponseContent, offset + readCount);
+                }
                 Array.Copy(verifyReq.byteBuffer, 0, reponseContent, offset, readCount);
                 offset += readCount;
             }
