@@ -464,7 +464,8 @@ public class EventTriggerListener : EventTrigger, ICanvasRaycastFilter
         public void OnPointerDown(PointerEventData eventData)
         {
             m_touch = Touch.USE;
-            // A first finger starts the count afresh; each further finger on the element adds to it.
+            // A first finger starts the count afresh; each further finger on the element adds to
+            // it.
             pressCount = Input.touchCount > 1 ? pressCount + 1 : 1;
             // Clearing the indices makes the left and right fingers get picked afresh for each new
             // press.
@@ -474,7 +475,8 @@ public class EventTriggerListener : EventTrigger, ICanvasRaycastFilter
 
         public void OnPointerUp(PointerEventData eventData)
         {
-            // Each finger on the element is pressed and lifted on its own; the touch ends with the last.
+            // Each finger on the element is pressed and lifted on its own; the touch ends with the
+            // last.
             if (--pressCount <= 0)
             {
                 m_touch = Touch.UP;

@@ -93,7 +93,8 @@ public class SimpleRayCaster : GraphicRaycaster
 
             if (ignoreReversedGraphics)
             {
-                // If we have a camera compare the direction against the cameras forward, else against the screen's.
+                // If we have a camera compare the direction against the cameras forward, else against
+                // the screen's.
                 Vector3 cameraFoward = camera == null ? Vector3.forward : camera.transform.rotation * Vector3.forward;
                 Vector3 dir = go.transform.rotation * Vector3.forward;
                 appendGraphic = Vector3.Dot(cameraFoward, dir) > 0;
