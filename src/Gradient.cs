@@ -48,8 +48,12 @@ public class Gradient : BaseMeshEffect
             }
         }
 
-        // When all vertices share one y this is 0, and the lerp factor becomes NaN or infinity.
+        // When all vertices share one y this is 0; 1 is used then, so every vertex gets bottomColor.
         float u_y = topY - bottomY;//实际需要改变颜色的高度 
+        if (u_y == 0)
+        {
+            u_y = 1;
+        }
         //计算渐变颜色
         for (int i = 0; i < vertexCount; ++i)
         {

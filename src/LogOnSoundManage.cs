@@ -49,6 +49,8 @@ public class LogOnSoundManage : MonoBehaviour
         {
             if(PlayerPrefs.GetInt(isMusic)!=0)
             {
+                // A fade-out still running would end by switching the source off.
+                logOnAudioSource.DOKill();
                 logOnAudioSource.enabled = true;
                 // Volume starts at zero so every fade-in ramps to 0.5 over one second.
                 logOnAudioSource.volume = 0.0f;

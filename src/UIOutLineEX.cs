@@ -33,6 +33,15 @@ public class UIOutLineEX : BaseMeshEffect
         _Refresh();
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        if (hasNewMaterial)
+        {
+            Destroy(graphic.material);
+        }
+    }
+
     void ResetCanvasAdditionalShaderChannels()
     {
         if (graphic.canvas == null)

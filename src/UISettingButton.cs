@@ -5,7 +5,7 @@ using UnityEngine.UI;
 [AddComponentMenu("Tools/UISettingButton")]
 public class UISettingButton : MonoBehaviour
 {
-    public Vector3 start = new Vector3(112.8f,-4.3f,0f);
+    public Vector3 start = new Vector3(1f,1f,1f);
     public Vector3 end = new Vector3(0.3f,0.45f,0f);
 	public float duration = 0.1f;
 

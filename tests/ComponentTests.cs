@@ -246,7 +246,7 @@ public class ComponentTests : IDisposable
         Frames(12);
         Text text = go.GetComponent<Text>();
         Assert.True(text.enabled);
-        Assert.Matches(@"^\[\d+ fps\]  \| \([\d.]+ ms\)Mem:4G CPU:1\.953125GHz Num:\d+$", text.text);
+        Assert.Matches(@"^\[\d+ fps\]  \| \([\d.]+ ms\)Mem:4G CPU:2GHz Num:\d+$", text.text);
         RunTime.compileMode = RunTime.CompileMode.Release;
         Frames(1);
         Assert.False(text.enabled);

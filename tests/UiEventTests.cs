@@ -207,6 +207,7 @@ public class UiEventTests : IDisposable
                 Send(c.gameObject, ExecuteEvents.pointerUpHandler);
                 Frames(3);
                 Assert.Equal(start, c.transform.localScale);
+                Assert.Equal(Vector3.one, c.transform.localScale);
                 EventSystem.Tap(c.gameObject, Vector2.zero, Vector2.zero);
             }
         }

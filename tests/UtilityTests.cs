@@ -94,6 +94,7 @@ public class UtilityTests : IDisposable
         var refs = new KeyValues<string, string>();
         refs["n"] = null;
         Assert.False(refs.Remove(new KeyValuePair<string, string>("n", "x")));
+        Assert.True(refs.Contains(new KeyValuePair<string, string>("n", null)));
         Assert.True(refs.Remove(new KeyValuePair<string, string>("n", null)));
     }
 

@@ -34,7 +34,7 @@ namespace glacier
 				// The smoothing weight grows with frame time. At 60 fps (dt about 0.0167) it is
 				// about 0.032, so spikes fade out over roughly half a second.
 				float a = Time.deltaTime / (0.5f + Time.deltaTime);
-				float t = 1f / Time.deltaTime;
+				float t = Time.deltaTime > 0 ? 1f / Time.deltaTime : fps;
 				fps = Mathf.Lerp (fps, t, a);  
 				ms = MS_PER_SEC / fps;  
 				// fps is smoothed every frame, but the label text changes at most once per second.
@@ -46,7 +46,7 @@ namespace glacier
 				// systemMemorySize is in MB and integer division floors it, so 3900 MB shows as
 				// 3G.
 				string memCPU = "Mem:"+ SystemInfo.systemMemorySize/1024+"G";
-				memCPU += " CPU:"+ SystemInfo.processorFrequency/1024.0f+"GHz";
+				memCPU += " CPU:"+ SystemInfo.processorFrequency/1000.0f+"GHz";
 				memCPU += " Num:"+ SystemInfo.processorCount;
 				
 				text.text = fps_text + memCPU;

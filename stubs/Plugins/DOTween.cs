@@ -1,5 +1,5 @@
 // Stand-in for the DOTween plug-in (DG.Tweening): DOScale and DOFade tweened linearly over the
-// frames that PlayerLoop runs, with OnComplete.
+// frames that PlayerLoop runs, with OnComplete and DOKill.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -91,6 +91,20 @@ namespace DG.Tweening
             return tween;
         }
 
+        internal static int Kill(object target)
+        {
+            int killed = 0;
+            foreach (Tween running in Running)
+            {
+                if (running.target == target && !running.IsComplete)
+                {
+                    running.Kill();
+                    killed++;
+                }
+            }
+            return killed;
+        }
+
         private static void Update(float dt)
         {
             foreach (Tween tween in Running.ToArray())
@@ -114,6 +128,11 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
             return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
+        }
+
+        public static int DOKill(this Component target)
+        {
+            return DOTween.Kill(target);
         }
 
         public static Tweener DOFade(this AudioSource target, float endValue, float duration)

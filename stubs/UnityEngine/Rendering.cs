@@ -154,6 +154,11 @@ namespace UnityEngine
                 temp.released = true;
             }
         }
+
+        public void Release()
+        {
+            released = true;
+        }
     }
 
     public static class Graphics
@@ -294,6 +299,11 @@ namespace UnityEngine
         public void AddCommandBuffer(LightEvent evt, CommandBuffer buffer)
         {
             _buffers.Add(new KeyValuePair<LightEvent, CommandBuffer>(evt, buffer));
+        }
+
+        public void RemoveCommandBuffer(LightEvent evt, CommandBuffer buffer)
+        {
+            _buffers.Remove(new KeyValuePair<LightEvent, CommandBuffer>(evt, buffer));
         }
 
         public CommandBuffer[] GetCommandBuffers(LightEvent evt)
