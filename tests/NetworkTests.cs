@@ -115,13 +115,35 @@ public class NetworkTests : IDisposable
         session.NetClient.AddEventListener(ConnectEventType.ConnectedEvent, c => connected++);
         STC_Ping_MSG reply = PingThrough(session, () =>
         {
-            session.TryConnect("127.0.0.1", server.UdpPort, FreePort(SocketType.Dgram, ProtocolType.Udp), CONV);
+            int bindPort = FreePort(SocketType.Dgram, ProtocolType.Udp);
+            session.TryConnect("127.0.0.1", server.UdpPort, bindPort, CONV);
+            // An empty datagram reaches the client first; it must go on receiving.
+            using (var stray = new UdpClient())
+            {
+                stray.Send(new byte[0], 0, new IPEndPoint(IPAddress.Loopback, bindPort));
+            }
             Assert.Equal(0, connected);
         });
         AssertEchoes(reply);
         Assert.Equal(1, connected);
         Assert.True(session.NetClient.IsConnected());
         session.Disconnect();
+    }
+
+    [Fact]
+    public void KcpClientSendsToAnIpv6Server()
+    {
+        using (var peer = new Socket(AddressFamily.InterNetworkV6, SocketType.Dgram, ProtocolType.Udp))
+        {
+            peer.Bind(new IPEndPoint(IPAddress.IPv6Loopback, 0));
+            peer.ReceiveTimeout = 5000;
+            var session = new ConnectSession(4, true);
+            session.MessageProtocal = new MessageProtocal("UDP");
+            session.TryConnect("::1", ((IPEndPoint)peer.LocalEndPoint).Port, FreePort(SocketType.Dgram, ProtocolType.Udp), CONV);
+            session.SendMessage(MessageDataFactory.CreateCSMessage(PING, session.SessionId));
+            Assert.True(peer.Receive(new byte[2048]) > 0);
+            session.Disconnect();
+        }
     }
 
     [Fact]

@@ -218,11 +218,18 @@ namespace IxnoMex.Message
             // Count is taken once. Listeners added during the broadcast are queued, not appended,
             // so they are first called on the next broadcast.
             int count = _listenerList.Count;
-            for (int i = 0; i < count; i++)
+            // A listener that throws still leaves the dispatcher idle, so queued changes apply.
+            try
             {
-                _listenerList[i].Invoke(iMsgId, flag, arg);
+                for (int i = 0; i < count; i++)
+                {
+                    _listenerList[i].Invoke(iMsgId, flag, arg);
+                }
             }
-            _idle = true;
+            finally
+            {
+                _idle = true;
+            }
         }
     }
 }

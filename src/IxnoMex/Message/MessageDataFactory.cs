@@ -27,9 +27,9 @@ namespace IxnoMex.Message
                 ms.Position += dataSize;
                 return parser.ParseFrom(bytes, (int)curPos, dataSize);
             }
-            catch
+            catch (Exception e)
             {
-
+                UnityEngine.Debug.LogError("MessageDataFactory: " + typeof(T).Name + " body not read: " + e);
             }
 
             // Any failure returns null, so the caller gets a message with no body.
@@ -50,9 +50,9 @@ namespace IxnoMex.Message
 
                 return parser.ParseFrom(buf);
             }
-            catch
+            catch (Exception e)
             {
-
+                UnityEngine.Debug.LogError("MessageDataFactory: " + typeof(T).Name + " body not read: " + e);
             }
 
             return default(T);

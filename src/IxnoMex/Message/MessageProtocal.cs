@@ -92,7 +92,10 @@ namespace IxnoMex.Message
         {
             if(isUdp)
             {
+                // Each datagram starts a frame of its own; what an earlier one left is dropped.
                 _recvBuffer.Position = 0;
+                _recvBuffer.SetLength(0);
+                _lastMsgLength = -1;
             }
             else
             {

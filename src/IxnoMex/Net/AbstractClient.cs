@@ -424,7 +424,7 @@ namespace IxnoMex.Net
         /// 清空指定事件下的所有侦听器
         /// </summary>
         /// <param name="cleanEvent"></param>
-        private void CleanEventCompletedHanlder(OnEventCompletedHanlder cleanEvent)
+        private void CleanEventCompletedHanlder(ref OnEventCompletedHanlder cleanEvent)
         {
             if (cleanEvent == null)
                 return;

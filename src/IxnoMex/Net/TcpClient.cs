@@ -155,8 +155,8 @@ namespace IxnoMex.Net
                 af = AddressFamily.InterNetworkV6;
 
             _socket = new Socket(af, SocketType.Stream, ProtocolType.Tcp);
-            // ip must be a numeric address, because it is parsed directly; a host name throws.
-            IPAddress _address = IPAddress.Parse(ip);
+            // The first resolved address, the one that chose the family, so a host name works too.
+            IPAddress _address = addressArr[0];
             _endPoint = new IPEndPoint(_address, port);
 
             _connectAsyncEventArgs = new SocketAsyncEventArgs { RemoteEndPoint = _endPoint };
@@ -177,7 +177,11 @@ namespace IxnoMex.Net
         {
 			lock (_socket)
 			{
-				_socket.ConnectAsync(_connectAsyncEventArgs);
+				// A connect that completes at once raises no Completed event.
+				if (!_socket.ConnectAsync(_connectAsyncEventArgs))
+				{
+					OnConnectedCompleted(_socket, _connectAsyncEventArgs);
+				}
 				//超时设置
 				if (_timeoutObject.WaitOne(_ConnectOutTime, false) == false)
 				{

@@ -85,14 +85,13 @@ namespace IxnoMex.Net{
             
             socket = new Socket(ipFamily, SocketType.Dgram, ProtocolType.Udp);
 
-            // The endpoint is built with IPAddress.Parse, so the ip argument must be a literal
-            // address even though it is also resolved above.
-            IPAddress ipAdr = IPAddress.Parse(ip);
+            // The endpoint takes the first resolved address, so a host name works too.
+            IPAddress ipAdr = ips[0];
             ipEnd = new IPEndPoint(ipAdr, port);
 
             // A fixed local port is bound, so a second client on the same machine with the same
             // bindPort fails in Bind.
-            IPEndPoint iep = new IPEndPoint(IPAddress.Any, bindPort);
+            IPEndPoint iep = new IPEndPoint(ipFamily == AddressFamily.InterNetworkV6 ? IPAddress.IPv6Any : IPAddress.Any, bindPort);
             socket.Bind(iep);//绑定分配 客户端本地已经使用的端口
 
            
@@ -245,7 +244,10 @@ namespace IxnoMex.Net{
                     Thread.Sleep(tmpCost);
                 }catch (Exception e){
                     Show("UDP", e.ToString());
-                    Close();
+                    // A Close from another thread has already stopped the loop and raised its event.
+                    if(runThread){
+                        Close();
+                    }
                 }
             }
         }
@@ -257,9 +259,9 @@ namespace IxnoMex.Net{
         /// <param name="e">请求的参数</param>
         private void OnSendCompleted(object sender, SocketAsyncEventArgs e)
         {
-            // On failure the flag stays false, so no further sends are started.
+            // A failed datagram is dropped (Kcp resends it); the next send still goes out.
+            _sendAEAIdle = true;
             if(e.SocketError == SocketError.Success){
-                _sendAEAIdle = true;
                 OnSendCompleted();
             }
         }
@@ -271,8 +273,7 @@ namespace IxnoMex.Net{
         /// <param name="e">请求的参数</param>
         private void OnReceiveCompleted(object sender, SocketAsyncEventArgs e)
         {
-            // An error or an empty datagram leaves _receiveAEAIdle false, so no new receive
-            // request is started afterwards.
+            // An error or an empty datagram is skipped, and a new receive is still posted.
             if (e.SocketError == SocketError.Success && e.BytesTransferred > 0){
                 _curOutTime = _outTime;
                 if(_curState == ClientState.connecting){
@@ -286,8 +287,8 @@ namespace IxnoMex.Net{
                     kcp.Input(e.Buffer, e.BytesTransferred);
                     ParseReceiveData();
                 }
-                _receiveAEAIdle = true;
             }
+            _receiveAEAIdle = true;
         }
 
         public override DataProcess OnReceiveDataProcess {
