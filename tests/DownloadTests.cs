@@ -75,7 +75,35 @@ public class DownloadTests : IDisposable
     }
 
     [Fact]
-    public void VerifyFailsOnAFailedReplyAndReadsOneWithoutALength()
+    public void AbortWhileAReadIsPendingFailsTheDownloadOnce()
+    {
+        int port = FreePort();
+        var listener = new HttpListener();
+        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        listener.Start();
+        var release = new ManualResetEvent(false);
+        ThreadPool.QueueUserWorkItem(s =>
+        {
+            HttpListenerContext context = listener.GetContext();
+            context.Response.ContentLength64 = 100000;
+            context.Response.OutputStream.Write(new byte[1000], 0, 1000);
+            context.Response.OutputStream.Flush();
+            release.WaitOne(10000);
+        });
+        int failures = 0;
+        var download = new AsyHttpDownload("http://127.0.0.1:" + port + "/res_2.zip");
+        download.Start("res_2.zip", d => { }, d => failures++);
+        Assert.True(WaitFor(() => download.curCompleteSize >= 1000));
+        download.Abort();
+        Thread.Sleep(500);
+        release.Set();
+        listener.Close();
+        Assert.Equal(1, failures);
+        Assert.Equal(AsyHttpDownload.ErrorStatus.Abort, download.errorStatus);
+    }
+
+    [Fact]
+    public void VerifyFailsOnAFailedOrUnreadableReplyAndReadsOneWithoutALength()
     {
         var refused = new URLVerify("http://127.0.0.1:" + FreePort() + "/verify?");
         refused.Start();
@@ -89,18 +117,29 @@ public class DownloadTests : IDisposable
         listener.Start();
         ThreadPool.QueueUserWorkItem(s =>
         {
-            HttpListenerContext context = listener.GetContext();
-            context.Response.SendChunked = true;
-            byte[] body = Encoding.UTF8.GetBytes(json);
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
+            // A chunked reply, then a reply that is not JSON, each sent in two parts.
+            foreach (string reply in new[] { json, "not json" })
+            {
+                HttpListenerContext context = listener.GetContext();
+                context.Response.SendChunked = true;
+                byte[] body = Encoding.UTF8.GetBytes(reply);
+                context.Response.OutputStream.Write(body, 0, 1);
+                context.Response.OutputStream.Flush();
+                Thread.Sleep(200);
+                context.Response.OutputStream.Write(body, 1, body.Length - 1);
+                context.Response.Close();
+            }
         });
         var chunked = new URLVerify("http://127.0.0.1:" + port + "/verify?");
         chunked.Start();
         Assert.True(WaitFor(() => chunked.isFinish || chunked.isFailed));
-        listener.Close();
         Assert.False(chunked.isFailed);
         Assert.True(chunked.canUpdate);
         Assert.Equal("http://127.0.0.1:" + server.Port + "/res_2.zip", chunked.URL);
+
+        var unreadable = new URLVerify("http://127.0.0.1:" + port + "/verify?");
+        unreadable.Start();
+        Assert.True(WaitFor(() => unreadable.isFailed));
+        listener.Close();
     }
 }

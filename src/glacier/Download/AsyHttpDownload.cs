@@ -131,15 +131,30 @@ namespace glacier.Download
 		void OnReadStreamCallBack(IAsyncResult result)
 		{
 			var tmpContent = result.AsyncState as DownloadContent;
-			int count = tmpContent.webResponse.GetResponseStream().EndRead(result);
+			int count;
+			try
+			{
+				count = tmpContent.webResponse.GetResponseStream().EndRead(result);
+			}
+			catch (Exception e)
+			{
+				// Abort or a timeout closes the response under a pending read, and has failed the
+				// download already; any other read error fails it here.
+				Debug.Log("AsyHttpDownload read error:" + e.Message);
+				if (tmpContent.state == DownloadContent.DownloadState.Downloading)
+				{
+					OnFailed(ErrorStatus.NoResponse);
+				}
+				return;
+			}
 			if(count > 0)
 			{
 				tmpContent.fileStream.Write(tmpContent.byteBuffer, 0, count);
 				tmpContent.fileStream.Flush();
                 curCompleteSize += count;
-                // allDownloadSize comes from ContentLength, which can be -1 when unknown, giving a
-                // negative Progress.
-                Progress = (float)curCompleteSize / allDownloadSize;
+                // allDownloadSize comes from ContentLength, which is -1 when unknown; Progress
+                // stays 0 then.
+                Progress = allDownloadSize > 0 ? (float)curCompleteSize / allDownloadSize : 0;
                 notifyCallback(this);
                 // Resets the frame-based watchdog in TimeOut() on every chunk received.
                 checkTime = 0;

@@ -59,6 +59,9 @@ namespace glacier.Download
         {
             totalSize = 0;
             completeSize = 0;
+            // A restart takes its first speed sample afresh.
+            curTime = 0;
+            lastCompleteSize = 0;
             startTime = TimeUtil.ConvertDateTimeToLong(DateTime.Now);
             UpdateState();
             Download(downloadFileName);
@@ -89,7 +92,7 @@ namespace glacier.Download
             completeSize = ahd.curCompleteSize;
             totalSize = ahd.allDownloadSize;
             // Speed uses the gap between two chunk callbacks; curTime at 0 marks the first sample.
-            Progress = completeSize / totalSize;
+            Progress = totalSize > 0 ? completeSize / totalSize : 0;
 
             //更新下载速度
             if (curTime <= 0.1)

@@ -73,6 +73,8 @@ namespace glacier.Http
                 offset = 0;
                 HttpWebRequest request = null;
                 request = (HttpWebRequest)WebRequest.Create(URL);
+                // Kept from the start, so a timeout before any reply aborts this request.
+                httpRequest = request;
                 request.Method = "GET";
                 request.KeepAlive = false;
                 request.Timeout = DownloadConst.TIMEOUT_URLVERIFY;
@@ -278,24 +280,33 @@ namespace glacier.Http
 
         private void OnReadStreamCallBack(IAsyncResult result)
         {
-            URLVerify verifyReq = result.AsyncState as URLVerify;
-            int readCount = verifyReq.httpResponse.GetResponseStream().EndRead(result);
-            if (readCount > 0)
+            try
             {
-                if (offset + readCount > reponseContent.Length)
+                URLVerify verifyReq = result.AsyncState as URLVerify;
+                int readCount = verifyReq.httpResponse.GetResponseStream().EndRead(result);
+                if (readCount > 0)
                 {
-                    Array.Resize(ref reponseContent, offset + readCount);
+                    if (offset + readCount > reponseContent.Length)
+                    {
+                        Array.Resize(ref reponseContent, offset + readCount);
+                    }
+                    Array.Copy(verifyReq.byteBuffer, 0, reponseContent, offset, readCount);
+                    offset += readCount;
                 }
-                Array.Copy(verifyReq.byteBuffer, 0, reponseContent, offset, readCount);
-                offset += readCount;
+                    
+                else
+                {
+                    OnFinish();
+                    return;
+                }
+                ReadStream(new AsyncCallback(OnReadStreamCallBack));
             }
-                
-            else
+            catch (Exception e)
             {
-                OnFinish();
-                return;
+                // A read error, or a reply that OnFinish cannot read, fails the verify.
+                UnityEngine.Debug.Log("OnReadStreamCallBack error:" + e.ToString());
+                OnFailed();
             }
-            ReadStream(new AsyncCallback(OnReadStreamCallBack));
         }
 
         /// <summary>
