@@ -394,7 +394,11 @@ public class AssetBundleData : ILoaderItem, IEnumerator
     }
     private void unLoad(bool unloadAllLoadedObjects)
     {
-        assetBundle.Unload(unloadAllLoadedObjects);
+        // A failed load has no bundle to unload.
+        if (assetBundle != null)
+        {
+            assetBundle.Unload(unloadAllLoadedObjects);
+        }
     }
 
     #region IEnumerator 迭代接口

@@ -84,11 +84,12 @@ public sealed class AssetBundleLoader : IUpdateListener, IDisposeData
 			local_processer = node_local.Value;
 			if (local_processer != null && local_processer.Update(deltaTime))
 			{
-				// The next node is not taken before removal, so the walk restarts from this node's
-				// position; clearing Value makes the loop stop at the removed, detached node.
+				// The next node is taken before removal, since a removed node has none.
+				var next_local = node_local.Next;
 				run_local.Remove(node_local.Value);
 				node_local.Value = null;
 				idle_local.Enqueue(local_processer);
+				node_local = next_local;
 			}
 			else
 			{

@@ -215,7 +215,9 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
         {
             UnityEngine.Object[] datas = bundleDatas[bundleName].Datas;
 
-                // The bundle must be loaded; AssetBundle is null after a failed load.
+            // AssetBundle is null after a failed load, which registered no assets.
+            if (bundleDatas[bundleName].AssetBundle != null)
+            {
                 string[] list = bundleDatas[bundleName].AssetBundle.GetAllAssetNames();
                 foreach (string s in list)
                 {
@@ -228,6 +230,7 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
                         Logger.LogRed("can not found asset:" + name + " in bundleAssets");
                     }
                 }
+            }
 
             bundleDatas[bundleName].UnLoad(true);
             bundleDatas.Remove(bundleName);
@@ -345,11 +348,12 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
     private AssetBundleData LoadAssetAsyncByName(AB.ABIndexer indexer, Action<AssetBundleData> callback)
     {
         string assetName = indexer.name.ToLower();
-        if (bundleAssets.ContainsKey(assetName))
+        // An asset cached through another bundle still has its own bundle loaded.
+        if (bundleAssets.ContainsKey(assetName) && bundleDatas.ContainsKey(indexer.ab.bundle))
         {
             if (callback != null)
                 callback(bundleDatas[indexer.ab.bundle]);
-            return null;
+            return bundleDatas[indexer.ab.bundle];
         }
         return StartLoadAsync(indexer.ab, callback);
     }
@@ -591,8 +595,11 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
             if (data != null && data.UpdateProgress())
             {
                 // Taken off the update list once finished; a finished item is never polled again.
+                // The walk goes on from the next node, since a removed node has none.
+                var next = node.Next;
                 updateList.Remove(node.Value);
                 node.Value = null;
+                node = next;
             }
             else
             {
@@ -610,8 +617,10 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
             if (itemData != null && itemData.IsDone())
             {
                 itemData.DuplicateCompleteHandler();
+                var nextDup = dataDup.Next;
                 duplicateList.Remove(dataDup.Value);
                 dataDup.Value = null;
+                dataDup = nextDup;
             }
             else
             {

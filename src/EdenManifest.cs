@@ -98,6 +98,7 @@ public class EdenManifest : ABFetcher
             // Busy-waits on the main thread until the read ends; this blocks the frame.
             while (!www.isDone) { }
             text = www.text;
+            www.Dispose();
         }
         #endregion
 

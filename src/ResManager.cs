@@ -142,9 +142,8 @@ public class ResManager : ABFetcher,ILifeCycle
     public void BundleFailed(string bundle)
     {
         Logger.LogWarn("Delete bundle in manifest: " + bundle);
-        // Only the bundle entry is dropped; its assets stay in assetsMap and GetABIndexer still
-        // returns indexers pointing at the failed bundle.
-        bundlesMap.Remove(bundle);
+        // Its assets go with it, so GetABIndexer no longer points at the failed bundle.
+        RemoveAB(bundle);
     }
 
     // return the AssetBundle object that the script asked us to find.

@@ -235,6 +235,8 @@ public class AssetBundleTests : IDisposable
         Assert.Null(failed.AssetBundle);
         Assert.Single(groups);
         Assert.True(manager.IsAssetBundleDataLoaded("bad.ab"));
+        manager.unloadAssetBundle("bad.ab");
+        Assert.False(manager.IsAssetBundleDataLoaded("bad.ab"));
     }
 
     [Fact]
