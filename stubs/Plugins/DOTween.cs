@@ -79,6 +79,14 @@ namespace DG.Tweening
                 PlayerLoop.OnFrame += Update;
             }
             // A new tween on the same target replaces the running one, as the scripts expect.
+            Kill(target);
+            var tween = new Tweener(target, duration, apply);
+            Running.Add(tween);
+            return tween;
+        }
+
+        internal static void Kill(object target)
+        {
             foreach (Tween running in Running)
             {
                 if (running.target == target)
@@ -86,23 +94,6 @@ namespace DG.Tweening
                     running.Kill();
                 }
             }
-            var tween = new Tweener(target, duration, apply);
-            Running.Add(tween);
-            return tween;
-        }
-
-        internal static int Kill(object target)
-        {
-            int killed = 0;
-            foreach (Tween running in Running)
-            {
-                if (running.target == target && !running.IsComplete)
-                {
-                    running.Kill();
-                    killed++;
-                }
-            }
-            return killed;
         }
 
         private static void Update(float dt)
@@ -130,9 +121,9 @@ namespace DG.Tweening
             return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
         }
 
-        public static int DOKill(this Component target)
+        public static void DOKill(this Component target)
         {
-            return DOTween.Kill(target);
+            DOTween.Kill(target);
         }
 
         public static Tweener DOFade(this AudioSource target, float endValue, float duration)

@@ -151,7 +151,7 @@ namespace UnityEngine
         {
             if (temp != null)
             {
-                temp.released = true;
+                temp.Release();
             }
         }
 
