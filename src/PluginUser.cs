@@ -267,7 +267,7 @@ public class PluginUser
 		    values = values.Substring(0, values.Length - 1);
 	    }
 
-	    PluginUserBridge.Instance().LogGameDetail(logEventType.ToString(), keys, values);
+	    PluginUserBridge.Instance().LogGameDetail(logEventType, keys, values);
     }
     
     public void OnShowAdBtn(PHongBao.ADType adType)

@@ -317,7 +317,7 @@ public class PluginUserBridgeAndroid : PluginUserBridgeInterface
         {
             // The Java method name is spelled "ShareIamge" and must stay that way to match the
             // Java side. The catch logs the arguments but not the exception.
-            MLxPluginUserJavaObj.Call("ShareIamge", imagePath, platform.ToString());
+            MLxPluginUserJavaObj.Call("ShareIamge", imagePath, platform);
         }
         catch (Exception)
         {

@@ -182,11 +182,10 @@ public class PluginUserBridgeWindows : PluginUserBridgeInterface
     }
 
     /// <summary>
-    /// The parameter names differ in order from the base declaration, but the values arrive by
-    /// position. Pay only logs and never raises a payment event.
+    /// Pay only logs and never raises a payment event.
     /// </summary>
     public override void Pay(string extension, string mClientMoney, string productId, string itemName, string desc,
-        string roleId, string roleName, string severId, string severName, string level, string merchantName,
+        string roleId, string level, string roleName, string severId, string severName, string merchantName,
         string vipLevel, string notifyUrl, string coinName, string phoneIp, string mTradeNo, string signStr)
     {
         Debug.Log("[PluginUserBridgeWindows] Pay()");

@@ -28,21 +28,16 @@ public class PluginUtil
                 // at indexes 1 to 3; if nothing matches only one element comes back and index 1
                 // throws.
                 string[] splitStr = rx.Split(message);
-                string key_code = splitStr[1];
-                string key_msg = splitStr[2];
-                string key_extraInfo = splitStr[3];
-                maps.Add("code", key_code);
-                maps.Add("msg", key_msg);
-                maps.Add("info", key_extraInfo);
+                maps.Add("code", splitStr[1]);
+                maps.Add("msg", splitStr[2]);
+                maps.Add("info", splitStr[3]);
             }
             else
             {
                 Regex rx = new Regex("code=(.*)&msg=(.*)");
                 string[] splitStr = rx.Split(message);
-                string key_code = splitStr[1];
-                string key_msg = splitStr[2];
-                maps.Add("code", key_code);
-                maps.Add("msg", key_msg);
+                maps.Add("code", splitStr[1]);
+                maps.Add("msg", splitStr[2]);
             }
         }
         return maps;

@@ -85,8 +85,8 @@ public class ShadowMapCreate :MonoBehaviour
 
     void UpdateCameraProjecterMatrix()
     {
-        var min = -Vector3.one * 500000f;
-        var max = Vector3.one * 500000f;
+        var max = -Vector3.one * 500000f;
+        var min = Vector3.one * 500000f;
         if (cornerList == null)
         {
             cornerList = new List<Vector3>();
@@ -100,33 +100,33 @@ public class ShadowMapCreate :MonoBehaviour
         for (int i = 0; i < cornerList.Count; i++)
         {
             var pointShadowSpace = shadowCamera.worldToCameraMatrix.MultiplyPoint3x4(centerPosition + cornerList[i]);
-            if (pointShadowSpace.x > min.x)
-            {
-                min.x = pointShadowSpace.x;
-            }
-            if (pointShadowSpace.y > min.y)
-            {
-                min.y = pointShadowSpace.y;
-            }
-            if (pointShadowSpace.z > min.z)
-            {
-                min.z = pointShadowSpace.z;
-            }
-
-            if (pointShadowSpace.x < max.x)
+            if (pointShadowSpace.x > max.x)
             {
                 max.x = pointShadowSpace.x;
             }
-            if (pointShadowSpace.y < max.y)
+            if (pointShadowSpace.y > max.y)
             {
                 max.y = pointShadowSpace.y;
             }
-            if (pointShadowSpace.z < max.z)
+            if (pointShadowSpace.z > max.z)
             {
                 max.z = pointShadowSpace.z;
             }
 
-            var size = min - max;
+            if (pointShadowSpace.x < min.x)
+            {
+                min.x = pointShadowSpace.x;
+            }
+            if (pointShadowSpace.y < min.y)
+            {
+                min.y = pointShadowSpace.y;
+            }
+            if (pointShadowSpace.z < min.z)
+            {
+                min.z = pointShadowSpace.z;
+            }
+
+            var size = max - min;
             // Any box under 2 units across is replaced by a 2×2×2 box, so the projection never
             // collapses to zero size.
             if (size.sqrMagnitude < 4)

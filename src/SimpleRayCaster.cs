@@ -46,11 +46,10 @@ public class SimpleRayCaster : GraphicRaycaster
         if (foundGraphics == null || foundGraphics.Count == 0)
             return;
 
-        int displayIndex;
         var camera = eventCamera;
 
         // A Screen Space - Overlay canvas has no eventCamera; it shows on the canvas's own display.
-        displayIndex = camera == null ? canvas.targetDisplay : camera.targetDisplay;
+        int displayIndex = camera == null ? canvas.targetDisplay : camera.targetDisplay;
 
         Vector3 eventPosition = Display.RelativeMouseAt(eventData.position);
         if (eventPosition != Vector3.zero)
@@ -95,9 +94,9 @@ public class SimpleRayCaster : GraphicRaycaster
             {
                 // If we have a camera compare the direction against the cameras forward, else against
                 // the screen's.
-                Vector3 cameraFoward = camera == null ? Vector3.forward : camera.transform.rotation * Vector3.forward;
+                Vector3 cameraForward = camera == null ? Vector3.forward : camera.transform.rotation * Vector3.forward;
                 Vector3 dir = go.transform.rotation * Vector3.forward;
-                appendGraphic = Vector3.Dot(cameraFoward, dir) > 0;
+                appendGraphic = Vector3.Dot(cameraForward, dir) > 0;
             }
 
             // Ignore points behind the ray.
@@ -108,8 +107,7 @@ public class SimpleRayCaster : GraphicRaycaster
                 // Without a camera the graphic lies on the screen itself, at distance 0.
                 if (camera != null)
                 {
-                    Ray ray = new Ray();
-                    ray = camera.ScreenPointToRay(eventPosition);
+                    Ray ray = camera.ScreenPointToRay(eventPosition);
 
                     Transform trans = go.transform;
                     Vector3 transForward = trans.forward;
@@ -154,21 +152,21 @@ public class SimpleRayCaster : GraphicRaycaster
 
         for (int i = 0; i < totalCount; ++i)
         {
-            Graphic graphic1 = foundGraphics[i];
+            Graphic foundGraphic = foundGraphics[i];
 
-            if (!graphic1.raycastTarget)
+            if (!foundGraphic.raycastTarget)
             {
                 continue;
             }
 
             // -1 means it hasn't been processed by the canvas, which means it isn't actually drawn
-            int depth = graphic1.depth;
-            if (depth == -1 || graphic1.canvasRenderer.cull)
+            int depth = foundGraphic.depth;
+            if (depth == -1 || foundGraphic.canvasRenderer.cull)
             {
                 continue;
             }
             // 如果没有检测到交点，跳过。rect区域，视角矩形区域是做了裁剪的
-            if (!RectTransformUtility.RectangleContainsScreenPoint(graphic1.rectTransform, pointerPosition, eventCamera))
+            if (!RectTransformUtility.RectangleContainsScreenPoint(foundGraphic.rectTransform, pointerPosition, eventCamera))
             {
                 continue;
             }
@@ -177,17 +175,17 @@ public class SimpleRayCaster : GraphicRaycaster
             {
                 // z is the distance in front of the camera; graphics beyond the far clip plane are
                 // not hit.
-                float depthDistance = eventCamera.WorldToScreenPoint(graphic1.rectTransform.position).z;
+                float depthDistance = eventCamera.WorldToScreenPoint(foundGraphic.rectTransform.position).z;
                 if (depthDistance > eventCamera.farClipPlane)
                     continue;
             }
             //调用UI元素自身的Raycast，判断是否在UI范围四边形内。
             // 如果点击坐标 不再 Control中矩形区域内
             // 另外需要注意控件本身有rayCastFilter
-            if (graphic1.Raycast(pointerPosition, eventCamera) && depth > curGraphicDepth)
+            if (foundGraphic.Raycast(pointerPosition, eventCamera) && depth > curGraphicDepth)
             {
                 curGraphicDepth = depth;
-                graphic = graphic1;
+                graphic = foundGraphic;
             }
         }
 

@@ -16,7 +16,7 @@ public class UIOutLineEX : BaseMeshEffect
     /// <summary>
     /// Shared scratch list for all instances. It is refilled on every ModifyMesh call.
     /// </summary>
-    private static List<UIVertex> m_VetexList = new List<UIVertex>();
+    private static List<UIVertex> m_VertexList = new List<UIVertex>();
     private bool hasNewMaterial = false;
 
     static Shader simpleShader = null;
@@ -117,21 +117,21 @@ public class UIOutLineEX : BaseMeshEffect
 
     public override void ModifyMesh(VertexHelper vh)
     {
-        vh.GetUIVertexStream(m_VetexList);
+        vh.GetUIVertexStream(m_VertexList);
         _ProcessVertices();
         vh.Clear();
-        vh.AddUIVertexTriangleStream(m_VetexList);
+        vh.AddUIVertexTriangleStream(m_VertexList);
     }
 
     private void _ProcessVertices()
     {
         // The stream is treated as a triangle list. With 7 vertices, count is 4 and i takes 0 and
         // 3, so vertex 6 is left unchanged.
-        for (int i = 0, count = m_VetexList.Count - 3; i <= count; i += 3)
+        for (int i = 0, count = m_VertexList.Count - 3; i <= count; i += 3)
         {
-            var v1 = m_VetexList[i];
-            var v2 = m_VetexList[i + 1];
-            var v3 = m_VetexList[i + 2];
+            var v1 = m_VertexList[i];
+            var v2 = m_VertexList[i + 1];
+            var v3 = m_VertexList[i + 2];
 
             //Calculate the vertex center
             var minX = _Min(v1.position.x, v2.position.x, v3.position.x);
@@ -171,9 +171,9 @@ public class UIOutLineEX : BaseMeshEffect
             v2 = _SetNewPosAndUV(v2, OutlineWidth, posCenter, dir1, dir2, uvDir1, uvDir2, uvOrigin);
             v3 = _SetNewPosAndUV(v3, OutlineWidth, posCenter, dir1, dir2, uvDir1, uvDir2, uvOrigin);
             
-            m_VetexList[i] = v1;
-            m_VetexList[i + 1] = v2;
-            m_VetexList[i + 2] = v3;
+            m_VertexList[i] = v1;
+            m_VertexList[i + 1] = v2;
+            m_VertexList[i + 2] = v3;
         }
     }
 
