@@ -42,23 +42,23 @@ namespace PHongBao
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (NotUse != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(NotUse);
+                size += 1 + CodedOutputStream.ComputeInt32Size(NotUse);
             }
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
                 // Tags other than field 1 as a varint are skipped so that added fields cannot
                 // break parsing.
-                if (num != 8u)
+                if (tag != 8u)
                 {
                     input.SkipLastField();
                     continue;

@@ -64,22 +64,22 @@ namespace PHongBao
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (Type != HongBaoType.NRedwithdraw)
             {
-                num += 1 + CodedOutputStream.ComputeEnumSize((int)Type);
+                size += 1 + CodedOutputStream.ComputeEnumSize((int)Type);
             }
-            num += params_.CalculateSize(_repeated_params_codec);
-            return num;
+            size += params_.CalculateSize(_repeated_params_codec);
+            return size;
         }
 
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            var num = 0u;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (num)
+                switch (tag)
                 {
                     default:
                         input.SkipLastField();

@@ -190,51 +190,51 @@ namespace PHongBao
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (ErrorCode != 0)
             {
                 // Example: ErrorCode = 300 costs 1 tag byte plus 2 varint bytes, so 3 bytes in
                 // total; any negative value costs 1 + 10 = 11 bytes.
-                num += 1 + CodedOutputStream.ComputeInt32Size(ErrorCode);
+                size += 1 + CodedOutputStream.ComputeInt32Size(ErrorCode);
             }
             if (YuanSuAmount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(YuanSuAmount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(YuanSuAmount);
             }
             if (DissQiuAmount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(DissQiuAmount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(DissQiuAmount);
             }
             if (TongGuanAmount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(TongGuanAmount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(TongGuanAmount);
             }
             if (StageId != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(StageId);
+                size += 1 + CodedOutputStream.ComputeInt32Size(StageId);
             }
             if (HongBaoTodayTotalCount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(HongBaoTodayTotalCount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(HongBaoTodayTotalCount);
             }
             if (HongBaoTodayLimitCount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(HongBaoTodayLimitCount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(HongBaoTodayLimitCount);
             }
             if (CunQianGuanTodayTotalCount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuanTodayTotalCount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuanTodayTotalCount);
             }
             if (CunQianGuanTodayLimitCount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuanTodayLimitCount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuanTodayLimitCount);
             }
             if (IsTongGuanNeedAd)
             {
                 // One tag byte plus one varint byte for true.
-                num += 2;
+                size += 2;
             }
-            return num;
+            return size;
         }
 
         /// <summary>
@@ -244,10 +244,10 @@ namespace PHongBao
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            var num = 0u;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (num)
+                switch (tag)
                 {
                     default:
                         // Unknown tags are skipped rather than rejected, so a newer sender can add

@@ -59,27 +59,27 @@ namespace PHongBao
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (ErrorCode != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(ErrorCode);
+                size += 1 + CodedOutputStream.ComputeInt32Size(ErrorCode);
             }
             if (Money != 0)
             {
                 // Example: Money = 100 costs 1 tag byte plus 1 varint byte, so 2 bytes; Money =
                 // 128 needs 1 + 2 = 3 bytes.
-                num += 1 + CodedOutputStream.ComputeInt32Size(Money);
+                size += 1 + CodedOutputStream.ComputeInt32Size(Money);
             }
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            var num = 0u;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (num)
+                switch (tag)
                 {
                     // Skipping unknown tags keeps this reader compatible with senders that have
                     // added fields.

@@ -152,48 +152,48 @@ namespace PHongBao
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (ErrorCode != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(ErrorCode);
+                size += 1 + CodedOutputStream.ComputeInt32Size(ErrorCode);
             }
             if (Type != HongBaoType.NRedwithdraw)
             {
-                num += 1 + CodedOutputStream.ComputeEnumSize((int)Type);
+                size += 1 + CodedOutputStream.ComputeEnumSize((int)Type);
             }
             if (Money != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(Money);
+                size += 1 + CodedOutputStream.ComputeInt32Size(Money);
             }
             // For a packed list this is 1 tag byte, plus the length varint, plus each element's
             // varint. Example: [1, 2] gives 1 + 1 + 2 = 4 bytes.
-            num += params_.CalculateSize(_repeated_params_codec);
+            size += params_.CalculateSize(_repeated_params_codec);
             if (HongBaoTodayTotalCount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(HongBaoTodayTotalCount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(HongBaoTodayTotalCount);
             }
             if (HongBaoTodayLimitCount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(HongBaoTodayLimitCount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(HongBaoTodayLimitCount);
             }
             if (CunQianGuanTodayTotalCount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuanTodayTotalCount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuanTodayTotalCount);
             }
             if (CunQianGuanTodayLimitCount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuanTodayLimitCount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuanTodayLimitCount);
             }
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            var num = 0u;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (num)
+                switch (tag)
                 {
                     default:
                         input.SkipLastField();

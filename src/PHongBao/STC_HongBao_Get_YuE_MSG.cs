@@ -119,44 +119,44 @@ namespace PHongBao
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (ErrorCode != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(ErrorCode);
+                size += 1 + CodedOutputStream.ComputeInt32Size(ErrorCode);
             }
             if (Balance != 0L)
             {
                 // Example: Balance = 1000 costs 1 tag byte plus 2 varint bytes, so 3 bytes in
                 // total.
-                num += 1 + CodedOutputStream.ComputeInt64Size(Balance);
+                size += 1 + CodedOutputStream.ComputeInt64Size(Balance);
             }
             if (AvailableBalance != 0L)
             {
-                num += 1 + CodedOutputStream.ComputeInt64Size(AvailableBalance);
+                size += 1 + CodedOutputStream.ComputeInt64Size(AvailableBalance);
             }
             if (IncentiveBalance != 0L)
             {
-                num += 1 + CodedOutputStream.ComputeInt64Size(IncentiveBalance);
+                size += 1 + CodedOutputStream.ComputeInt64Size(IncentiveBalance);
             }
             if (ProcessingAmount != 0L)
             {
-                num += 1 + CodedOutputStream.ComputeInt64Size(ProcessingAmount);
+                size += 1 + CodedOutputStream.ComputeInt64Size(ProcessingAmount);
             }
             if (CunQianGuan != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuan);
+                size += 1 + CodedOutputStream.ComputeInt32Size(CunQianGuan);
             }
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            var num = 0u;
+            uint tag;
             // A repeated tag overwrites the earlier value, and unknown tags are skipped.
-            while ((num = input.ReadTag()) != 0)
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (num)
+                switch (tag)
                 {
                     default:
                         input.SkipLastField();

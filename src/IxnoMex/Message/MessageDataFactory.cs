@@ -92,10 +92,9 @@ namespace IxnoMex.Message
 
         public static IMessage DeserializeMessageData(int commandId, MemoryStream ms, int dataSize)
         {
-            int msgId = commandId;
             // Unknown ids, and ids registered with a null function, skip the body bytes and return
             // null so the stream stays at the next frame.
-            if (!_deserializeMap.ContainsKey(msgId))
+            if (!_deserializeMap.ContainsKey(commandId))
             {
                 if (dataSize > 0)
                 {
@@ -105,7 +104,7 @@ namespace IxnoMex.Message
                 return null;
             }
 
-            Func<MemoryStream, int, IMessage> func = _deserializeMap[msgId];
+            Func<MemoryStream, int, IMessage> func = _deserializeMap[commandId];
             if (func != null)
             {
                 return func(ms, dataSize);

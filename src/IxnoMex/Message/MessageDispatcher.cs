@@ -206,9 +206,8 @@ namespace IxnoMex.Message
                 return;
             }
 
-            int cmdId = commandId;
             // One handler per command id, so registering again replaces the previous handler.
-            _downMsgProcessMap[cmdId] = handler;
+            _downMsgProcessMap[commandId] = handler;
         }
 
         public bool ProcessMessage(ITcpMessage message)

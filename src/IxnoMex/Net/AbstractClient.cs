@@ -8,14 +8,14 @@ namespace IxnoMex.Net
     public abstract class AbstractClient : IDisposeData, ILogger
     {
         /// <summary>
-        /// Millisecond stamps from iclock(). detalTime is the time between two loop passes, and the
+        /// Millisecond stamps from iclock(). deltaTime is the time between two loop passes, and the
         /// loop subtracts it from every countdown. The uint subtraction still gives the right gap
         /// when iclock() wraps.
         /// </summary>
         protected uint current;
-        protected uint lastrent;
-        protected uint nextrent;
-        protected uint detalTime;
+        protected uint previous;
+        protected uint next;
+        protected uint deltaTime;
 
         //是否合并包发送
         protected bool isSendMultiPackage = false;

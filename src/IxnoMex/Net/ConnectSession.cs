@@ -100,8 +100,7 @@ namespace IxnoMex.Net
         }
 
         /// <summary>
-        /// bindPort and conv are only used by the UDP client; for UDP, ip must be a literal
-        /// address.
+        /// bindPort and conv are only used by the UDP client.
         /// </summary>
         public void TryConnect(string ip, int port, int bindPort = 16789, uint conv = 0)
         {

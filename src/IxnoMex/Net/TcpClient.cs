@@ -156,8 +156,7 @@ namespace IxnoMex.Net
 
             _socket = new Socket(af, SocketType.Stream, ProtocolType.Tcp);
             // The first resolved address, the one that chose the family, so a host name works too.
-            IPAddress _address = addressArr[0];
-            _endPoint = new IPEndPoint(_address, port);
+            _endPoint = new IPEndPoint(addressArr[0], port);
 
             _connectAsyncEventArgs = new SocketAsyncEventArgs { RemoteEndPoint = _endPoint };
             _connectAsyncEventArgs.Completed += OnConnectedCompleted;
@@ -271,17 +270,17 @@ namespace IxnoMex.Net
             // Each pass advances the clock, ticks the ping and heartbeat countdowns, keeps one
             // receive posted, starts a send if idle, ticks the idle timeout, then sleeps.
             byte[] msgPackageBytes = null;
-            current = lastrent = nextrent = iclock();
+            current = previous = next = iclock();
             while (runThread)
             {
                 try
                 {
-                    lastrent = current;
+                    previous = current;
                     current = iclock();
-                    detalTime = current - lastrent;
+                    deltaTime = current - previous;
                     if (_needPing)
                     {
-                        if (_curPingTime <= detalTime)
+                        if (_curPingTime <= deltaTime)
                         {
                             //ping时间
                             _curPingTime = _pingTime;
@@ -289,12 +288,12 @@ namespace IxnoMex.Net
                         }
                         else
                         {
-                            _curPingTime -= detalTime;
+                            _curPingTime -= deltaTime;
                         }
                     }
                     if (_needHreatbeat)
                     {
-                        if (_curHeartTime <= detalTime)
+                        if (_curHeartTime <= deltaTime)
                         {
                             //心跳时间
                             _curHeartTime = _heartTime;
@@ -302,7 +301,7 @@ namespace IxnoMex.Net
                         }
                         else
                         {
-                            _curHeartTime -= detalTime;
+                            _curHeartTime -= deltaTime;
                         }
                     }
 
@@ -326,7 +325,7 @@ namespace IxnoMex.Net
                         if (_sendAEAIdle)
                         {
                             msgPackageBytes = null;
-                            int lenth = 0;
+                            int length = 0;
                             // Peek first and Dequeue only after copying, so a message that does
                             // not fit stays at the head for the next send. With 600 and 500
                             // queued, only the 600-byte one goes now.
@@ -335,14 +334,14 @@ namespace IxnoMex.Net
                             {
                                 // A message longer than the buffer goes alone, in a buffer grown to
                                 // its size.
-                                if (lenth == 0 && msgPackageBytes.Length > _socketSendAsyncBuffer.Length)
+                                if (length == 0 && msgPackageBytes.Length > _socketSendAsyncBuffer.Length)
                                 {
                                     _socketSendAsyncBuffer = new byte[msgPackageBytes.Length];
                                 }
-                                if ((lenth + msgPackageBytes.Length) <= _socketSendAsyncBuffer.Length)
+                                if ((length + msgPackageBytes.Length) <= _socketSendAsyncBuffer.Length)
                                 {
-                                    Array.Copy(msgPackageBytes, 0, _socketSendAsyncBuffer, lenth, msgPackageBytes.Length);
-                                    lenth += msgPackageBytes.Length;
+                                    Array.Copy(msgPackageBytes, 0, _socketSendAsyncBuffer, length, msgPackageBytes.Length);
+                                    length += msgPackageBytes.Length;
                                     _sendMsgPackageQueue.Dequeue();
                                     msgPackageBytes = _sendMsgPackageQueue.Peek();
                                 }
@@ -351,7 +350,7 @@ namespace IxnoMex.Net
                                     break;
                                 }
                             }
-                            if (lenth > 0)
+                            if (length > 0)
                             {
                                 //发送逻辑
                                 if (_needHreatbeat)
@@ -360,7 +359,7 @@ namespace IxnoMex.Net
                                 }
                                 _sendAEAIdle = false;
                                 // Only the bytes filled in this pass are sent.
-                                _sendAsyncEventArgs.SetBuffer(_socketSendAsyncBuffer, 0, lenth);
+                                _sendAsyncEventArgs.SetBuffer(_socketSendAsyncBuffer, 0, length);
                                 if (!_socket.SendToAsync(_sendAsyncEventArgs))
                                 {
                                     OnSendCompleted(null, _sendAsyncEventArgs);
@@ -394,7 +393,7 @@ namespace IxnoMex.Net
                     }
                     // Uses the same elapsed time as the other countdowns. Close sets runThread
                     // false, so the loop ends after this pass.
-                    if (_curOutTime <= detalTime)
+                    if (_curOutTime <= deltaTime)
                     {
                         _curOutTime = _outTime;
                         runThread = false;
@@ -402,15 +401,15 @@ namespace IxnoMex.Net
                     }
                     else
                     {
-                        _curOutTime -= detalTime;
+                        _curOutTime -= deltaTime;
                     }
 
                     //为了性能考虑，在不需要进行socket通讯的时候延时
-                    int x = (int)(maxSleepTime - detalTime);
+                    int sleepTime = (int)(maxSleepTime - deltaTime);
                     // For example, elapsed 3 sleeps 7 ms, and elapsed 12 sleeps 2 ms.
-                    x = Math.Max(x, minSleepTime);
-                    x = Math.Min(x, maxSleepTime);
-                    Thread.Sleep(x);
+                    sleepTime = Math.Max(sleepTime, minSleepTime);
+                    sleepTime = Math.Min(sleepTime, maxSleepTime);
+                    Thread.Sleep(sleepTime);
 
                 }
                 catch (Exception e)
@@ -436,7 +435,6 @@ namespace IxnoMex.Net
 
                 try
                 {
-                    string content = "接收数据完成。数据长度=" + e.BytesTransferred + " From:" + e.RemoteEndPoint.ToString();
                     //############################################
                     byte[] data = new byte[e.BytesTransferred];
                     // The copy is needed because the receive buffer is reused. A TCP chunk may

@@ -86,8 +86,7 @@ namespace IxnoMex.Net{
             socket = new Socket(ipFamily, SocketType.Dgram, ProtocolType.Udp);
 
             // The endpoint takes the first resolved address, so a host name works too.
-            IPAddress ipAdr = ips[0];
-            ipEnd = new IPEndPoint(ipAdr, port);
+            ipEnd = new IPEndPoint(ips[0], port);
 
             // A fixed local port is bound, so a second client on the same machine with the same
             // bindPort fails in Bind.
@@ -131,26 +130,26 @@ namespace IxnoMex.Net{
         }
 
         /// <summary>
-        /// Worker loop. Each pass measures detalTime since the last pass and counts the heartbeat
+        /// Worker loop. Each pass measures deltaTime since the last pass and counts the heartbeat
         /// and timeout timers down by it.
         /// </summary>
         private void ReceiveSendRun()
         {
-            current = lastrent = iclock();
-            nextrent = 0;
+            current = previous = iclock();
+            next = 0;
             while (runThread)
             {
                 try
                 {
-                    lastrent = current;
+                    previous = current;
                     current = iclock();
-                    detalTime = current - lastrent;
+                    deltaTime = current - previous;
                     if(_needHreatbeat){
-                        if(_curHeartTime <= detalTime){
+                        if(_curHeartTime <= deltaTime){
                             _curHeartTime = _heartTime;
                             OnHeartTimeOver();
                         }else{
-                            _curHeartTime -= detalTime;
+                            _curHeartTime -= deltaTime;
                         }
                     }
                     // Kcp is not thread-safe: the receive completion and SendData use it too.
@@ -173,9 +172,8 @@ namespace IxnoMex.Net{
                     // 投递异步发送请求, 每次将发送队列的数据全部打包到一个大包里面处理异步发送
                     if(isSendMultiPackage){
                         if(_sendAEAIdle){
-                            KcpToUdpDataObj sendPacket = null;
                             int allPacketLen = 0;
-                            sendPacket = _kcpDataObjQueue.Peek();
+                            KcpToUdpDataObj sendPacket = _kcpDataObjQueue.Peek();
                             while (sendPacket != null){
                                 // Whole segments are packed until the next one would overflow the
                                 // 1024-byte buffer; a segment is never split. For example, 400 +
@@ -223,12 +221,12 @@ namespace IxnoMex.Net{
                         }
                     }
                     // 通信超时判断断线
-                    if(_curOutTime <= detalTime){
+                    if(_curOutTime <= deltaTime){
                         _curOutTime = _outTime;
                         runThread = false;
                         Close();
                     }else{
-                        _curOutTime -= detalTime;
+                        _curOutTime -= deltaTime;
                     }
                     lock (syncLock){
                         if (kcp != null){
@@ -238,10 +236,10 @@ namespace IxnoMex.Net{
                     // Sleep is maxSleepTime minus the time the last pass took, kept between
                     // minSleepTime and maxSleepTime. For example, with max 10 and a 4 ms pass the
                     // thread sleeps 6 ms.
-                    int tmpCost = (int) (maxSleepTime - (long) detalTime);
-                    tmpCost = Math.Max(tmpCost, minSleepTime);
-                    tmpCost = Math.Min(tmpCost, maxSleepTime);
-                    Thread.Sleep(tmpCost);
+                    int sleepTime = (int) (maxSleepTime - deltaTime);
+                    sleepTime = Math.Max(sleepTime, minSleepTime);
+                    sleepTime = Math.Min(sleepTime, maxSleepTime);
+                    Thread.Sleep(sleepTime);
                 }catch (Exception e){
                     Show("UDP", e.ToString());
                     // A Close from another thread has already stopped the loop and raised its event.
