@@ -136,9 +136,6 @@ public class LoadingPanel : MonoBehaviour
 	
             case glacier.Download.UpdatePot.UpdateState.DownloadResZip:
                 SetLoadingBarValue(ProgressHandler(0f, 0.9f, updatePot.Progress));
-                float _allSize = updatePot.DownloadFileAllSize;
-				float _curSize = updatePot.DownloadCompleteSize;
-				int _speed = updatePot.DownloadSpeed;
                 checkVersion.gameObject.SetActive(false);
                 downloading.gameObject.SetActive(true);
                 break;
@@ -221,8 +218,8 @@ public class LoadingPanel : MonoBehaviour
         {
             if (tipPanel == null)
             {
-                GameObject pan = Resources.Load<GameObject>("UpdateTipPanel");
-                tipPanel = GameObject.Instantiate<GameObject>(pan);
+                GameObject prefab = Resources.Load<GameObject>("UpdateTipPanel");
+                tipPanel = GameObject.Instantiate<GameObject>(prefab);
                 // The panel is parented under loadingBase, so it is destroyed with it in
                 // OnEnterLogin.
                 tipPanel.transform.SetParent(loadingBase.transform);
@@ -237,8 +234,8 @@ public class LoadingPanel : MonoBehaviour
     {
         if (confirmPanel == null)
         {
-            GameObject pan = Resources.Load<GameObject>("UpdateConfirmPanel");
-            confirmPanel = GameObject.Instantiate<GameObject>(pan);
+            GameObject prefab = Resources.Load<GameObject>("UpdateConfirmPanel");
+            confirmPanel = GameObject.Instantiate<GameObject>(prefab);
             confirmPanel.transform.SetParent(loadingBase.transform);
             GameTools.Init(confirmPanel.transform);
         }

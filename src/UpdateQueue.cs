@@ -67,12 +67,12 @@ public class CachedLinkedList<T>
             node = node.Next;
         }
         addedCache.Clear();
-        var node1 = deletedCache.First;
-        while (node1 != null)
+        var deletedNode = deletedCache.First;
+        while (deletedNode != null)
         {
-            var value = node1.Value;
+            var value = deletedNode.Value;
             activeQueue.Remove(value);
-            node1 = node1.Next;
+            deletedNode = deletedNode.Next;
         }
         deletedCache.Clear();
     }

@@ -33,9 +33,9 @@ namespace glacier
 				text.enabled = true;
 				// The smoothing weight grows with frame time. At 60 fps (dt about 0.0167) it is
 				// about 0.032, so spikes fade out over roughly half a second.
-				float a = Time.deltaTime / (0.5f + Time.deltaTime);
-				float t = Time.deltaTime > 0 ? 1f / Time.deltaTime : fps;
-				fps = Mathf.Lerp (fps, t, a);  
+				float weight = Time.deltaTime / (0.5f + Time.deltaTime);
+				float sample = Time.deltaTime > 0 ? 1f / Time.deltaTime : fps;
+				fps = Mathf.Lerp (fps, sample, weight);  
 				ms = MS_PER_SEC / fps;  
 				// fps is smoothed every frame, but the label text changes at most once per second.
 				if(showTime > 1f) {

@@ -14,7 +14,7 @@ namespace glacier
 			Normalize(ref x2, ref y2);
 			// The clamp keeps Acos defined when rounding pushes the dot product past ±1. The
 			// factor turns radians into degrees, so perpendicular vectors give 90.
-			return Mathf.Acos (Mathf.Clamp (Dot (x1, y1, x2, y2), -1f, 1f)) * 57.29578f;
+			return Mathf.Acos (Mathf.Clamp (Dot (x1, y1, x2, y2), -1f, 1f)) * Mathf.Rad2Deg;
 		}		
 
 		//x1 * x2 + y1 * y2
@@ -32,12 +32,12 @@ namespace glacier
 		// x, y 表示一个向量，归一化后的向量
 		public static void Normalize (ref float x, ref float y)
 		{
-			float num = magnitude (x, y);	// 向量的 模
+			float length = magnitude (x, y);	// 向量的 模
 			// Vectors shorter than 1E-05 become zero. Angle with a zero vector then gets a dot
 			// product of 0 and returns 90.
-			if (num > 1E-05f) {
-				x /= num;
-				y /= num;
+			if (length > 1E-05f) {
+				x /= length;
+				y /= length;
 			}
 			else {
 				x = 0;

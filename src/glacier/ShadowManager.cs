@@ -52,8 +52,8 @@ namespace glacier
 			if (mainLight == null || mainLight.type != LightType.Directional)
 				return;
 			
-            var depthShder = Shader.Find("EdenShader/Shadow/ShadowDepthCreate");
-            if (depthShder == null)
+            var depthShader = Shader.Find("EdenShader/Shadow/ShadowDepthCreate");
+            if (depthShader == null)
             {
                 Logger.LogError("渲染阴影深度图的shader文件没有加载!!!");
                 return;
@@ -61,7 +61,7 @@ namespace glacier
             // The component owns its camera and texture and frees them in its own OnDestroy.
             cast_smc = mainLight.gameObject.AddComponent<ShadowMapCreate>();
             cast_smc.shadowMode = ShadowMapCreate.ShadowMode.CastShadow;
-            cast_smc.depthCreateShader = depthShder;
+            cast_smc.depthCreateShader = depthShader;
             cast_smc.dirLight = mainLight;
             cast_smc.shadowMapSize = 512;
             cast_smc.shadowStrength = 0.4f;

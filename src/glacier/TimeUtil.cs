@@ -11,12 +11,11 @@ namespace glacier
         public static long ConvertDateTimeToLong(DateTime time)
         {
             DateTime dt1970 = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            DateTime curTime = TimeZone.CurrentTimeZone.ToLocalTime(dt1970);
+            DateTime localEpoch = TimeZone.CurrentTimeZone.ToLocalTime(dt1970);
 
             // The result is in ticks of 100 ns, not seconds or milliseconds. It counts from the
             // 1970 epoch shifted into local time.
-            long curTimeTicks = time.Ticks - curTime.Ticks;
-            return curTimeTicks;
+            return time.Ticks - localEpoch.Ticks;
         }
     }
 }

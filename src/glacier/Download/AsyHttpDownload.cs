@@ -84,8 +84,8 @@ namespace glacier.Download
 		{
             // Must run first so a late timeout cannot fail a request that already answered.
             UnRegisterTimeOut();
-			var emptyHttpRequest = result.AsyncState as HttpWebRequest;
-            var  response = emptyHttpRequest.BetterEndGetResponse(result) as HttpWebResponse;
+			var request = result.AsyncState as HttpWebRequest;
+            var  response = request.BetterEndGetResponse(result) as HttpWebResponse;
             //清单方式，需要拿到x-ks-cache
             foreach (string key in response.Headers.Keys)
             {
@@ -130,18 +130,18 @@ namespace glacier.Download
 
 		void OnReadStreamCallBack(IAsyncResult result)
 		{
-			var tmpContent = result.AsyncState as DownloadContent;
+			var readContent = result.AsyncState as DownloadContent;
 			int count;
 			try
 			{
-				count = tmpContent.webResponse.GetResponseStream().EndRead(result);
+				count = readContent.webResponse.GetResponseStream().EndRead(result);
 			}
 			catch (Exception e)
 			{
 				// Abort or a timeout closes the response under a pending read, and has failed the
 				// download already; any other read error fails it here.
 				Debug.Log("AsyHttpDownload read error:" + e.Message);
-				if (tmpContent.state == DownloadContent.DownloadState.Downloading)
+				if (readContent.state == DownloadContent.DownloadState.Downloading)
 				{
 					OnFailed(ErrorStatus.NoResponse);
 				}
@@ -149,8 +149,8 @@ namespace glacier.Download
 			}
 			if(count > 0)
 			{
-				tmpContent.fileStream.Write(tmpContent.byteBuffer, 0, count);
-				tmpContent.fileStream.Flush();
+				readContent.fileStream.Write(readContent.byteBuffer, 0, count);
+				readContent.fileStream.Flush();
                 curCompleteSize += count;
                 // allDownloadSize comes from ContentLength, which is -1 when unknown; Progress
                 // stays 0 then.
@@ -251,8 +251,8 @@ namespace glacier.Download
 		void OnPartialDownloadResponseCallback(IAsyncResult result)
 		{
             UnRegisterTimeOut();
-			var emptyHttpRequest = result.AsyncState as HttpWebRequest;
-            var response = emptyHttpRequest.BetterEndGetResponse(result) as HttpWebResponse;
+			var request = result.AsyncState as HttpWebRequest;
+            var response = request.BetterEndGetResponse(result) as HttpWebResponse;
             if(response.StatusCode == HttpStatusCode.PartialContent)
 			{
 				content.webResponse = response;

@@ -98,9 +98,9 @@ namespace glacier.Download
 			{
                 // "d32" pads ticks to exactly 32 digits so ReadLastModified can take a fixed-size
                 // tail.
-                string tmp = lastModified.Ticks.ToString("d" + FILE_LAST_MODIFIED_SIZE);
-                byte[] tmpByte = Encoding.UTF8.GetBytes(tmp);
-				fileStream.Write(tmpByte, 0 , tmpByte.Length);
+                string ticksText = lastModified.Ticks.ToString("d" + FILE_LAST_MODIFIED_SIZE);
+                byte[] ticksBytes = Encoding.UTF8.GetBytes(ticksText);
+				fileStream.Write(ticksBytes, 0 , ticksBytes.Length);
                 Debug.Log("DownloadContent 写出临时文件的最后修改时间");
             }
         }
@@ -109,12 +109,12 @@ namespace glacier.Download
 		{
 			if(fileStream != null && fileStream.Length > FILE_LAST_MODIFIED_SIZE)
 			{
-				byte[] tmpByte = new byte[FILE_LAST_MODIFIED_SIZE];
+				byte[] ticksBytes = new byte[FILE_LAST_MODIFIED_SIZE];
                 //把指针移动到正确的位置
                 fileStream.Seek(lastTimeFinishLength - FILE_LAST_MODIFIED_SIZE, SeekOrigin.Begin);
-				fileStream.Read(tmpByte, 0, FILE_LAST_MODIFIED_SIZE );
-				var timeJson = Encoding.UTF8.GetString(tmpByte);
-				long lastModifiedTicks = Int64.Parse(timeJson);
+				fileStream.Read(ticksBytes, 0, FILE_LAST_MODIFIED_SIZE );
+				var ticksText = Encoding.UTF8.GetString(ticksBytes);
+				long lastModifiedTicks = Int64.Parse(ticksText);
 				lastModifiedTime = new DateTime(lastModifiedTicks);
                 Debug.Log("DownloadContent 读入临时文件的最后修改时间");
 
@@ -140,15 +140,15 @@ namespace glacier.Download
             {
                 //下载完毕后，修改临时文件为正式文件
                 Debug.Log("下载完毕后，修改临时文件为正式文件");
-                string tmpFilePath = downloadDirectoryPath + downloadFileName;
-                string tmpTempFilePath = downloadDirectoryPath + tempFileName;
+                string filePath = downloadDirectoryPath + downloadFileName;
+                string tempFilePath = downloadDirectoryPath + tempFileName;
                 // File.Move throws if the destination exists, so the old file is deleted first.
-                if(File.Exists(tmpFilePath))
+                if(File.Exists(filePath))
                 {
                     //删除原有文件
-                    File.Delete(tmpFilePath);
+                    File.Delete(filePath);
                 }
-                File.Move(tmpTempFilePath, tmpFilePath);
+                File.Move(tempFilePath, filePath);
             }
         }
 

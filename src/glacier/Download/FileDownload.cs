@@ -106,7 +106,7 @@ namespace glacier.Download
                 float timeDelta = TimeUtil.ConvertDateTimeToLong(DateTime.Now) - curTime;
                 // Divides by 10,000,000 ticks per second, assuming ConvertDateTimeToLong returns
                 // ticks; e.g. 5,000,000 ticks is 0.5 s.
-                timeDelta = timeDelta / 10000000;
+                timeDelta = timeDelta / TimeSpan.TicksPerSecond;
                 downloadSpeed = (int)((completeSize - lastCompleteSize) / timeDelta);
                 if (downloadSpeed < 0)
                 {

@@ -234,11 +234,10 @@ namespace glacier.Download
         // 生成downloadId
         void GenerateDownloadId()
         {
-            string deviceId = this.deviceId;
             string uuid = System.Guid.NewGuid().ToString();
             string timestamp = ((System.DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds).ToString(); 
 
-            this.downloadId = deviceId + "_" + uuid + "_" + timestamp;
+            this.downloadId = this.deviceId + "_" + uuid + "_" + timestamp;
         }
 
         void GenrateHostIp()
@@ -283,7 +282,7 @@ namespace glacier.Download
             else if (Application.platform == RuntimePlatform.WindowsPlayer)
                 platform = "android";
 
-            string _Params = 
+            string query = 
                 "channel=" + this.channel +
                 "&loginChannel=" + DeviceUtil.loginChannel +
                 "&client_version=" + strLocalClientVersion +
@@ -294,12 +293,12 @@ namespace glacier.Download
 
             if (!downloadServerURL.EndsWith("?"))
             {
-                _Params = "&" + _Params;
+                query = "&" + query;
             }
 
-            Logger.Log("StartVerifyURL url:" + downloadServerURL + _Params);
+            Logger.Log("StartVerifyURL url:" + downloadServerURL + query);
 
-            urlVerify = new URLVerify(downloadServerURL + _Params);
+            urlVerify = new URLVerify(downloadServerURL + query);
             urlVerify.Start();
 
             while (!urlVerify.isFinish)

@@ -71,8 +71,7 @@ namespace glacier.Http
             {
                 byteBuffer = new byte[1024];
                 offset = 0;
-                HttpWebRequest request = null;
-                request = (HttpWebRequest)WebRequest.Create(URL);
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(URL);
                 // Kept from the start, so a timeout before any reply aborts this request.
                 httpRequest = request;
                 request.Method = "GET";
@@ -136,10 +135,10 @@ namespace glacier.Http
             {
                 string content = Encoding.UTF8.GetString(reponseContent);
 
-                JsonData jsandroid = JsonMapper.ToObject(content);
+                JsonData contentData = JsonMapper.ToObject(content);
 
 
-                JsonData jsonData = JsonMapper.ToObject(jsandroid.ToJson());
+                JsonData jsonData = JsonMapper.ToObject(contentData.ToJson());
                 int errorCode = Convert.ToInt32(jsonData["errorCode"].ToString());
 
                 JsonData listarrays = JsonMapper.ToObject((jsonData["list"]["fields"]).ToJson());
