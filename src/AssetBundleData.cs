@@ -84,10 +84,10 @@ public class AssetBundleData : ILoaderItem, IEnumerator
 
     //构造AssetBundle
     //外部使用的方式（用于从网络获取的版本）
-    public static AssetBundleData Create(string name, List<AB> _dependList)
+    public static AssetBundleData Create(string name, List<AB> dependList)
     {
         AssetBundleData ret = new AssetBundleData();
-        ret.dependList = _dependList;
+        ret.dependList = dependList;
         ret.Init(name);
         return ret;
     }
@@ -107,9 +107,9 @@ public class AssetBundleData : ILoaderItem, IEnumerator
     }
 
     //内部初始化函数
-    private void Init(string name2)
+    private void Init(string bundleName)
     {
-        name = name2;
+        name = bundleName;
         assetLoadError = false;
 
         // With dependencies the disk load is held back; UpdateProgress starts it only after every
@@ -305,9 +305,9 @@ public class AssetBundleData : ILoaderItem, IEnumerator
             {
                 return null;
             }
-            int index2 = indexDict[name];
+            int assetIndex = indexDict[name];
             // The cast throws if the stored asset is not of type T.
-            return (T)data[index2];
+            return (T)data[assetIndex];
         }
 
         return LoadAssetFromABMgr<T>(name);

@@ -47,7 +47,7 @@ public class AssetBundleLocalProcesser
 		}
 	}
 	
-	public bool Update(float detlaTime)
+	public bool Update(float deltaTime)
 	{
 		if (!completed)
 		{

@@ -221,8 +221,8 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
                 string[] list = bundleDatas[bundleName].AssetBundle.GetAllAssetNames();
                 foreach (string s in list)
                 {
-                    int index2 = s.LastIndexOf('/');
-                    string name = s.Substring(index2 + 1, s.Length - index2 - 1);
+                    int index = s.LastIndexOf('/');
+                    string name = s.Substring(index + 1, s.Length - index - 1);
                     // Keys here keep their extension, matching how LoadAssetBundleOver stores
                     // them.
                     if (!bundleAssets.Remove(name))
@@ -317,9 +317,9 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
         
         // 完成后取出res返回
         AssetBundleData ret = bundleDatas[bundleName];
-        UnityEngine.Object tmp = ret.getAsset<UnityEngine.Object>(assetName);
+        UnityEngine.Object asset = ret.getAsset<UnityEngine.Object>(assetName);
 
-        if (tmp == null)
+        if (asset == null)
         {
             Logger.LogError("Failed to load asset " + indexer.Asset + " from " + bundleName);
             return null;
@@ -330,7 +330,7 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
         {
             // Add throws if the name is already cached; the check above returns early in that
             // case.
-            bundleAssets.Add(assetName, tmp);
+            bundleAssets.Add(assetName, asset);
         }
 
         // Without load-all mode, getAsset already cached the asset through LoadAssetFromABMgr, so
@@ -413,7 +413,7 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
                 return false;
             }
 
-            AssetBundleData abData = CreateAssetBundleData(assetBundle);
+            CreateAssetBundleData(assetBundle);
         }
         return true;
     }
@@ -451,8 +451,7 @@ public class AssetBundleManager : IUpdateListener, IDisposeData
             var fullpath = ResManager.getInstance().BundleToLocalFile(ab.bundle);
 
             // 开始下载
-            AssetBundleData abData = LoadAssetAsyncByBundleName(bundleName, dependList, LoadAssetBundleOver, callback);
-            return abData;
+            return LoadAssetAsyncByBundleName(bundleName, dependList, LoadAssetBundleOver, callback);
         }
         else
         {

@@ -73,18 +73,18 @@ public class EdenManifest : ABFetcher
         EdenManifest data = new EdenManifest();
 
         #region 尝试额外缓存
-        var m_UpdatedSimpleManifestPath = PathUtil.getUpdatePath("simplemanifest");
+        var updatedManifestPath = PathUtil.getUpdatePath("simplemanifest");
         // 编辑器下直接采用 StreamingAssets 设置的资源
         if (!Application.isPlaying)
         {
-            m_UpdatedSimpleManifestPath = string.Empty;
+            updatedManifestPath = string.Empty;
         }
 
         string text;
         // 发布环境下采用本地文件中的 simpleManifest
-        if (m_UpdatedSimpleManifestPath != string.Empty)
+        if (updatedManifestPath != string.Empty)
         {
-            file = m_UpdatedSimpleManifestPath;
+            file = updatedManifestPath;
             byte[] dataResult = File.ReadAllBytes(file);
             text = System.Text.Encoding.UTF8.GetString(dataResult);
         }
@@ -144,15 +144,15 @@ public class EdenManifest : ABFetcher
                 this.Simplify();
             }
             List<string> missbundleNames = new List<string>();
-            foreach (var m in this.abs.Values)
+            foreach (var ab in this.abs.Values)
             {
                 // 测试本地是否有这个文件
-                var fullpath = ResManager.getInstance().BundleToLocalFile(m.bundle);
+                var fullpath = ResManager.getInstance().BundleToLocalFile(ab.bundle);
                 // Bundles whose packaged file is missing are dropped, so requests for their assets
                 // find nothing.
                 if (!File.Exists(fullpath))
                 {
-                    missbundleNames.Add(m.bundle);
+                    missbundleNames.Add(ab.bundle);
                 }
             }
             if (missbundleNames.Count > 0)
@@ -233,11 +233,11 @@ public class EdenManifest : ABFetcher
             // Built lazily and case-insensitive; when two bundles list the same asset, the first
             // bundle read wins and the clash is logged.
             this.assetsMap = new Dictionary<string, AB.ABIndexer>(StringComparer.OrdinalIgnoreCase);
-            foreach (var x in this.abs.Values)
+            foreach (var ab in this.abs.Values)
             {
-                foreach (string assetInBundle in x.assets)
+                foreach (string assetInBundle in ab.assets)
                 {
-                    var indexer = new AB.ABIndexer(assetInBundle, x);
+                    var indexer = new AB.ABIndexer(assetInBundle, ab);
                     if (!this.assetsMap.ContainsKey(indexer.name))
                     {
                         this.assetsMap.Add(indexer.name, indexer);
@@ -245,7 +245,7 @@ public class EdenManifest : ABFetcher
                     else
                     {
                         var prevIndexer = this.assetsMap[indexer.name];
-                        Logger.LogError(string.Format("FullManifest has dup {0}. The bundles: {1} and {2}", indexer.name, prevIndexer.ab.bundle, x.bundle));
+                        Logger.LogError(string.Format("FullManifest has dup {0}. The bundles: {1} and {2}", indexer.name, prevIndexer.ab.bundle, ab.bundle));
                     }
                 }
             }

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// Singleton that forwards host calls by name into the loaded script assembly; every call relies on
-/// LoadOutScriptAsset having set appDomain.
+/// LoadOutScriptAsset having set scriptAssembly.
 /// </summary>
 public class ILScriptManager : ILifeCycle, IUpdateListener, IDisposeData {
     private object[] objParams;
@@ -12,7 +12,7 @@ public class ILScriptManager : ILifeCycle, IUpdateListener, IDisposeData {
     public object mainScript;
     private bool isReady;
     private static ILScriptManager instance;
-    private Assembly appDomain;
+    private Assembly scriptAssembly;
     /// <summary>
     /// The enum is passed as its int value so the script side does not need the host enum type.
     /// </summary>
@@ -20,16 +20,16 @@ public class ILScriptManager : ILifeCycle, IUpdateListener, IDisposeData {
         int eventParam = (int)type;
         // get_InstanceSuper is the property getter invoked as a method; the trigger is skipped
         // when it returns null.
-        object singleEventManagerObj = DllScriptUtil.InvokeMethod(appDomain, "EdenScript.EventManager", "get_InstanceSuper", null, null);
+        object singleEventManagerObj = DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.EventManager", "get_InstanceSuper", null, null);
         if (singleEventManagerObj != null) {
-            DllScriptUtil.InvokeMethod(appDomain, "EdenScript.EventManager", "TriggerHandler_String", singleEventManagerObj, new object[] { eventParam, resultMsg });
+            DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.EventManager", "TriggerHandler_String", singleEventManagerObj, new object[] { eventParam, resultMsg });
         }
     }
 
     public void PlaySound(string soundName) {
-        object soundManagerObj = DllScriptUtil.InvokeMethod(appDomain, "EdenScript.SoundManager", "get_Instance", null, null);
+        object soundManagerObj = DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.SoundManager", "get_Instance", null, null);
         if (soundManagerObj != null) {
-            DllScriptUtil.InvokeMethod(appDomain, "EdenScript.SoundManager", "PlayByName", soundManagerObj, new object[] { soundName });
+            DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.SoundManager", "PlayByName", soundManagerObj, new object[] { soundName });
         }
     }
 
@@ -41,11 +41,11 @@ public class ILScriptManager : ILifeCycle, IUpdateListener, IDisposeData {
         EventTrigger.Entry entry = new EventTrigger.Entry();
         entry.eventID = type;
         entry.callback.AddListener(action);
-        EventTrigger tiggler = go.GetComponent<EventTrigger>();
-        if (tiggler == null) {
-            tiggler = go.AddComponent<EventTrigger>();
+        EventTrigger trigger = go.GetComponent<EventTrigger>();
+        if (trigger == null) {
+            trigger = go.AddComponent<EventTrigger>();
         }
-        tiggler.triggers.Add(entry);
+        trigger.triggers.Add(entry);
     }
 
     public void setPluginUserListener(PluginMono mono, string functionName) {
@@ -57,41 +57,41 @@ public class ILScriptManager : ILifeCycle, IUpdateListener, IDisposeData {
     /// invoked.
     /// </summary>
     public void CheatDataToServer(int level, int star) {
-        object dbGameLogManagerObj = DllScriptUtil.InvokeMethod(appDomain, "EdenScript.DBGameLogManager", "get_Instance", null, null);
-        DllScriptUtil.InvokeMethod(appDomain, "EdenScript.DBGameLogManager", "JumpLevelTo", dbGameLogManagerObj, new object[] { level, star });
+        object dbGameLogManagerObj = DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.DBGameLogManager", "get_Instance", null, null);
+        DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.DBGameLogManager", "JumpLevelTo", dbGameLogManagerObj, new object[] { level, star });
     }
 
     /// <summary>
     /// synchNow and saveNow are passed through unchanged; the instance is not null-checked here.
     /// </summary>
     public void SetItemData(int itemType, int data, bool synchNow = true, bool saveNow = true) {
-        object bagObj = DllScriptUtil.InvokeMethod(appDomain, "EdenScript.Bag", "get_Inst", null, null);
-        DllScriptUtil.InvokeMethod(appDomain, "EdenScript.Bag", "SetItemDataBridge", bagObj, new object[] { itemType, data, synchNow, saveNow });
+        object bagObj = DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.Bag", "get_Inst", null, null);
+        DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.Bag", "SetItemDataBridge", bagObj, new object[] { itemType, data, synchNow, saveNow });
     }
     public void AddItemCount(int itemType, int count, bool synchNow = true, string changeReason = "") {
 
     }
     public void CloseDB() {
-        object maniagerObj = DllScriptUtil.InvokeMethod(appDomain, "EdenScript.DBHelper", "get_Inst", null, null);
-        if (maniagerObj != null)
+        object managerObj = DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.DBHelper", "get_Inst", null, null);
+        if (managerObj != null)
         {
-            DllScriptUtil.InvokeMethod(appDomain, "EdenScript.DBHelper", "CloseDB", maniagerObj, null);
+            DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.DBHelper", "CloseDB", managerObj, null);
         }
     }
 
     public void CloseSocket() {
-        object maniagerObj = DllScriptUtil.InvokeMethod(appDomain, "EdenScript.SocialSession", "GetInst", null, null);
-        if (maniagerObj != null)
+        object managerObj = DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.SocialSession", "GetInst", null, null);
+        if (managerObj != null)
         {
-            DllScriptUtil.InvokeMethod(appDomain, "EdenScript.SocialSession", "Close", maniagerObj, null);
+            DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.SocialSession", "Close", managerObj, null);
         }
     }
 
     public void FakeWin() {
-        object levelManagerObj = DllScriptUtil.InvokeMethod(appDomain, "EdenScript.LevelManager", "get_Instance", null, null);
+        object levelManagerObj = DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.LevelManager", "get_Instance", null, null);
         if (levelManagerObj != null)
         {
-            DllScriptUtil.InvokeMethod(appDomain, "EdenScript.LevelManager", "FakeWin", levelManagerObj, null);
+            DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.LevelManager", "FakeWin", levelManagerObj, null);
         }
     }
 
@@ -117,36 +117,36 @@ public class ILScriptManager : ILifeCycle, IUpdateListener, IDisposeData {
     /// before Startup.
     /// </summary>
     public void LateUpdate() {
-        if (appDomain != null) {
-            DllScriptUtil.InvokeMethod(appDomain, "EdenScript.MainGameScript", "LateUpdate", mainScript, null);
+        if (scriptAssembly != null) {
+            DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.MainGameScript", "LateUpdate", mainScript, null);
         }
     }
     public void FixedUpdate() {
-        if (appDomain != null) {
-            DllScriptUtil.InvokeMethod(appDomain, "EdenScript.MainGameScript", "FixedUpdate", mainScript, null);
+        if (scriptAssembly != null) {
+            DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.MainGameScript", "FixedUpdate", mainScript, null);
         }
     }
 
     public void OnApplicationPause(bool isPause) {
-        if (appDomain != null) {
-            DllScriptUtil.InvokeMethod(appDomain, "EdenScript.MainGameScript", "OnApplicationPause", mainScript, new object[] { isPause });
+        if (scriptAssembly != null) {
+            DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.MainGameScript", "OnApplicationPause", mainScript, new object[] { isPause });
         }
     }
 
     /// <summary>
-    /// Unlike the update forwards, this does not check appDomain, so it must run only after a
+    /// Unlike the update forwards, this does not check scriptAssembly, so it must run only after a
     /// successful load.
     /// </summary>
     public void EnterGame()
     {
-        DllScriptUtil.InvokeMethod(appDomain, "EdenScript.MainGameScript", "Startup", mainScript, null);
+        DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.MainGameScript", "Startup", mainScript, null);
     }
 
     /// <summary>
     /// 程序第一次启动技调用
     /// </summary>
     public void Startup() {
-        // Ready is set even when the bundle asset is missing and appDomain stays null.
+        // Ready is set even when the bundle asset is missing and scriptAssembly stays null.
         LoadOutScriptAsset();
         isReady = true;
         GameFrame.Instance().AddUpdateListener(this);
@@ -160,16 +160,16 @@ public class ILScriptManager : ILifeCycle, IUpdateListener, IDisposeData {
         // bundle.
         TextAsset textAsset = AssetBundleManager.GetInstance().LoadAsset("OutScript.bytes", null, false) as TextAsset;
         if (textAsset) {
-            appDomain = Assembly.Load(textAsset.bytes);
+            scriptAssembly = Assembly.Load(textAsset.bytes);
             // mainScript is the target for every MainGameScript forward; it stays null when the
             // asset is absent.
-            mainScript = appDomain.CreateInstance("EdenScript.MainGameScript");
+            mainScript = scriptAssembly.CreateInstance("EdenScript.MainGameScript");
         }
     }
 
     public void AddUIPrefab(string name, GameObject prefab) {
-        object uiResourceObj = DllScriptUtil.InvokeMethod(appDomain, "EdenScript.UIResourceManager", "getInstance", null, null);
-        DllScriptUtil.InvokeMethod(appDomain, "EdenScript.UIResourceManager", "AddUIPrefab", uiResourceObj, new object[] { name, prefab });
+        object uiResourceObj = DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.UIResourceManager", "getInstance", null, null);
+        DllScriptUtil.InvokeMethod(scriptAssembly, "EdenScript.UIResourceManager", "AddUIPrefab", uiResourceObj, new object[] { name, prefab });
     }
 
     #region IUpdateListener 成员

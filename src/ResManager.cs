@@ -105,10 +105,10 @@ public class ResManager : ABFetcher,ILifeCycle
 
     static void LoadInpackManifest()
     {
-        inpackManifest = EdenManifest.Read(EditorManifestPath());
+        inpackManifest = EdenManifest.Read(InpackManifestPath());
     }
 
-    static string EditorManifestPath()
+    static string InpackManifestPath()
     {
         return PathUtil.StreamingAssetPath() + "AssetBundles/" + PathUtil.GetPlatformFolder() + "simplemanifest";
     }
